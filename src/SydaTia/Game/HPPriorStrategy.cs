@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class HPPriorStrategy : FindTargetStrategyBase
+    {
+        public override IAttackableObj FindTarget(Vector3 pos, SoldierCampType campType, float checkRadiu, float atkRadiu, out float minDis)
+        {
+            List<ISoldierController> targetsList = new List<ISoldierController>();
+
+            // Always returns no target, with minDis 20.
+            minDis = 20.0f;
+
+            return null;
+        }
+    }
+}

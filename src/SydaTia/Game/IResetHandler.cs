@@ -1,0 +1,10 @@
+namespace SydaTia.Game
+{
+    public interface IResetHandler
+    {
+        /// <summary>
+        /// Called when game state is reset.
+        /// </summary>
+        void OnReset();
+    }
+}

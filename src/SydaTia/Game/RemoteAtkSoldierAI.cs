@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class RemoteAtkSoldierAI : SoldierAIBase
+    {
+
+        public RemoteAtkSoldierAI()
+        { 
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace UnityEngine.UI
+{
+    /// <summary>
+    /// Holds only None.
+    /// </summary>
+    public enum EffectType
+    {
+        None
+    }
+}
