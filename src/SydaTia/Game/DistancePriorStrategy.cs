@@ -9,7 +9,7 @@ namespace SydaTia.Game
             // NameToLayer returns a layer index, so the mask is built with 1 << index. The search
             // uses the opposite camp's layer.
             LayerMask targetCampLayerMask = (LayerMask)LayerMask.NameToLayer("Enemy");
-            if (campType == SoldierCampType.Enemy)
+            if (campType == SoldierCampType.Enemies)
             {
                 targetCampLayerMask = (LayerMask)LayerMask.NameToLayer("Our");
             }

@@ -1,7 +1,6 @@
 using System;
 using Qarth;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace SydaTia.Game

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using QFramework;
 using Qarth;
 using System.Collections.Generic;
 

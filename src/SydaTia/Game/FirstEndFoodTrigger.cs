@@ -1,6 +1,5 @@
 using System;
 using Qarth;
-using Qarth.Example;
 using UnityEngine;
 
 namespace SydaTia.Game

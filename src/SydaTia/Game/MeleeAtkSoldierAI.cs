@@ -25,7 +25,7 @@ namespace SydaTia.Game
                 if (m_TargetAttackObj == null)
                 {
                     //其他情况，如巨人
-                    if (m_SoldierController.GetSoldierCampType() == SoldierCampType.Enemy)
+                    if (m_SoldierController.GetSoldierCampType() == SoldierCampType.Enemies)
                     {
                         m_MovePos = TSingleton<EnemyCampMgr>.S.SoldierHousePos;
                     }

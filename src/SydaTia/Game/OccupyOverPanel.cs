@@ -1,6 +1,5 @@
 using Qarth;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace SydaTia.Game

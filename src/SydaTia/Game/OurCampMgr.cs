@@ -1,7 +1,6 @@
 	using UnityEngine;
 	using System;
 	using System.Collections.Generic;
-	using UnityEngine.SceneManagement;
 	using Qarth;
 	using Random = UnityEngine.Random;
 	

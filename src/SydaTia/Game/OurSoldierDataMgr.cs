@@ -49,14 +49,14 @@ namespace SydaTia.Game
         #endregion
 
         /// <summary>
-        /// "Unlocked" means any lock state except None, so equipped (Using) soldiers are included.
+        /// "Unlocked" means any lock state except Lock, so equipped (Using) soldiers are included.
         /// </summary>
         public List<OurSoldierDataWrapper> GetUnlockedSoldierDic()
         {
             List<OurSoldierDataWrapper> unlockedSoldierList = new List<OurSoldierDataWrapper>();
             for (int i = 0; i < m_OurAllSoldierDataList.Count; i++)
             {
-                if (m_OurAllSoldierDataList[i].GetSoldierLockType() != SoldierLockType.None)
+                if (m_OurAllSoldierDataList[i].GetSoldierLockType() != SoldierLockType.Lock)
                 {
                     unlockedSoldierList.Add(m_OurAllSoldierDataList[i]);
                 }
@@ -79,7 +79,7 @@ namespace SydaTia.Game
                 if (soldierData.GetSoldierType() == soldierType)
                 {
                     // 如果不是未解锁状态，即认为已解锁可装填状态
-                    return soldierData.GetSoldierLockType() != SoldierLockType.None;
+                    return soldierData.GetSoldierLockType() != SoldierLockType.Lock;
                 }
             }
 
@@ -96,7 +96,7 @@ namespace SydaTia.Game
             int realUnlock = 0;
             for (int i = 0; i < m_OurAllSoldierDataList.Count; i++)
             {
-                if (m_OurAllSoldierDataList[i].GetSoldierLockType() != SoldierLockType.None)
+                if (m_OurAllSoldierDataList[i].GetSoldierLockType() != SoldierLockType.Lock)
                 {
                     realUnlock++;
                 }
@@ -197,7 +197,7 @@ namespace SydaTia.Game
         /// </summary>
         private void InitSoldierDataList()
         {
-            SoldierData.SoldierItemData[] all = TSingleton<GameDataMgr>.S.GetSoldierData().GetAllSoldierList();
+            List<SoldierData.SoldierItemData> all = TSingleton<GameDataMgr>.S.GetSoldierData().GetAllSoldierList();
             foreach (var soldierData in all)
             {
                 SoldierType soldierType = soldierData.GetSoldierType();
@@ -206,12 +206,12 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Soldiers in the None lock state cannot be equipped.
+        /// Soldiers in the Lock state cannot be equipped.
         /// </summary>
         private void EquipNewSoldier(OurSoldierDataWrapper ourSoldierDataWrapper)
         {
             // 点击的如果是未解锁的士兵，就不能生产
-            if (ourSoldierDataWrapper.GetSoldierLockType() == SoldierLockType.None)
+            if (ourSoldierDataWrapper.GetSoldierLockType() == SoldierLockType.Lock)
             {
                 Log.e("不可以装备未解锁士兵");
                 return;

@@ -1,7 +1,6 @@
 using System;
 
 using Qarth;
-using Qarth.Example;
 using UnityEngine;
 
 namespace SydaTia.Game

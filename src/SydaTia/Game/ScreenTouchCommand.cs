@@ -1,5 +1,4 @@
 using Qarth;
-using Qarth.Example;
 using UnityEngine;
 using HedgehogTeam.EasyTouch;
 

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using Qarth;
 using UnityEngine;
-using UnityEngine.ResourceManagement.ResourceProviders;
-using ScrollView;
 using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
-using UnityEngine.Rendering;
 
 
 namespace SydaTia.Game

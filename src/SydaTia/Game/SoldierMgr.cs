@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using ScrollView;
 
 namespace SydaTia.Game
 {
@@ -146,7 +145,7 @@ namespace SydaTia.Game
         /// Returns null when spawning is off or the prefab is not loaded yet. Unlike the counted
         /// overload, this one never starts a load.
         /// </summary>
-        public ISoldierController StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType mst, bool isSpawnInGatherPos = false)
+        public ISoldierController StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType mst = SkinSoldierType.None, bool isSpawnInGatherPos = false)
         {
             if (!isCanSpawnSoldier)
             {

@@ -5,7 +5,6 @@ using UnityEngine.AI;
 using System.Linq;
 using AnimationInstancing;
 using UnityEngine.Events;
-using Plugins.Extension;
 
 namespace SydaTia.Game
 {

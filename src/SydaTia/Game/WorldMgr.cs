@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using Qarth;
 using SydaTia.Game;
-using Framework.AudioService;
 
 namespace SydaTia.Game
 {
