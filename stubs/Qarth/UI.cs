@@ -1,5 +1,6 @@
 // Stand-in for the Qarth framework (Qarth): the UI manager and panel base classes; panels are placeholders carrying the panel class of their name.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -148,6 +149,7 @@ namespace Qarth
         private UIRoot m_UIRoot;
         private readonly Dictionary<string, AbstractPanel> m_Panels = new Dictionary<string, AbstractPanel>();
         private readonly Dictionary<string, HashSet<AbstractPanel>> m_Depends = new Dictionary<string, HashSet<AbstractPanel>>();
+        private readonly HashSet<string> m_Loading = new HashSet<string>();
 
         public UIRoot uiRoot
         {
@@ -165,7 +167,8 @@ namespace Qarth
         }
 
         /// <summary>
-        /// Opens the panel (or opens it again with the new args when it is open) and returns it.
+        /// Opens the panel again with the new args when it is open and returns it; else loads it
+        /// (it opens on the next frame) and returns null.
         /// </summary>
         public AbstractPanel OpenPanel<T>(T uiid, params object[] args)
         {
@@ -209,22 +212,41 @@ namespace Qarth
             Destroy(panel.gameObject);
         }
 
+        // A panel that is not open yet loads like an asset: it opens on the next frame, after the
+        // rest of the caller's frame has run.
         private AbstractPanel Open(string name, Action<AbstractPanel> listener, object[] args)
         {
-            if (!m_Panels.TryGetValue(name, out AbstractPanel panel))
+            if (m_Panels.TryGetValue(name, out AbstractPanel panel))
             {
-                GameObject prefab = Resources.Load<GameObject>(UIDataTable.s_Paths.TryGetValue(name, out string path) ? path : name);
-                if (prefab == null || prefab.GetComponent<AbstractPanel>() == null)
-                {
-                    Log.e("UIMgr: no panel class {0}, nothing opens", name);
-                    return null;
-                }
-                GameObject go = Instantiate(prefab, uiRoot.transform);
-                go.name = name;
-                panel = go.GetComponent<AbstractPanel>();
-                m_Panels.Add(name, panel);
+                return Show(panel, listener, args);
             }
-            Log.i("UIMgr: open {0}", name);
+            if (m_Loading.Add(name))
+            {
+                StartCoroutine(Load(name, listener, args));
+            }
+            return null;
+        }
+
+        private IEnumerator Load(string name, Action<AbstractPanel> listener, object[] args)
+        {
+            yield return null;
+            m_Loading.Remove(name);
+            GameObject prefab = Resources.Load<GameObject>(UIDataTable.s_Paths.TryGetValue(name, out string path) ? path : name);
+            if (prefab == null || prefab.GetComponent<AbstractPanel>() == null)
+            {
+                Log.e("UIMgr: no panel class {0}, nothing opens", name);
+                yield break;
+            }
+            GameObject go = Instantiate(prefab, uiRoot.transform);
+            go.name = name;
+            AbstractPanel panel = go.GetComponent<AbstractPanel>();
+            m_Panels.Add(name, panel);
+            Show(panel, listener, args);
+        }
+
+        private AbstractPanel Show(AbstractPanel panel, Action<AbstractPanel> listener, object[] args)
+        {
+            Log.i("UIMgr: open {0}", panel.name);
             panel.DoOpen(args ?? new object[0]);
             listener?.Invoke(panel);
             return panel;

@@ -106,14 +106,15 @@ namespace UnityEngine
                     object value = f.GetValue(c);
                     if (IsObjectRef(ft) && !(value as Object))
                     {
-                        f.SetValue(c, BlankChild(c.gameObject, f.Name, ft));
+                        f.SetValue(c, BlankChild(Frame(c.gameObject, f.Name), f.Name, ft));
                     }
                     else if (ft.IsArray && IsObjectRef(ft.GetElementType()) && (value == null || ((Array)value).Length == 0))
                     {
                         Array a = Array.CreateInstance(ft.GetElementType(), BlankListCount);
+                        GameObject frame = Frame(c.gameObject, f.Name);
                         for (int i = 0; i < BlankListCount; i++)
                         {
-                            a.SetValue(BlankChild(c.gameObject, f.Name + i, ft.GetElementType()), i);
+                            a.SetValue(BlankChild(frame, f.Name + i, ft.GetElementType()), i);
                         }
                         f.SetValue(c, a);
                     }
@@ -121,15 +122,20 @@ namespace UnityEngine
                         && (value == null || ((IList)value).Count == 0))
                     {
                         var list = (IList)(value ?? Activator.CreateInstance(ft));
+                        GameObject frame = Frame(c.gameObject, f.Name);
                         for (int i = 0; i < BlankListCount; i++)
                         {
-                            list.Add(BlankChild(c.gameObject, f.Name + i, ft.GetGenericArguments()[0]));
+                            list.Add(BlankChild(frame, f.Name + i, ft.GetGenericArguments()[0]));
                         }
                         f.SetValue(c, list);
                     }
                 }
             }
         }
+
+        // A field's blank object sits in a blank frame of its own, as a prefab's parts sit in their
+        // own containers: hiding a part's parent hides that part only.
+        private static GameObject Frame(GameObject parent, string fieldName) => (GameObject)BlankChild(parent, fieldName + "Frame", typeof(GameObject));
 
         internal static object BlankChild(GameObject parent, Type type) => BlankChild(parent, "Child" + parent.transform.childCount, type);
 
