@@ -37,12 +37,12 @@ public static class Program
         }
     }
 
-    private static string Setting(string key)
+    public static string Setting(string key)
     {
         return Path.GetFullPath(typeof(Program).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == key).Value);
     }
 
-    private static void BuildStartScene()
+    public static void BuildStartScene()
     {
         var camera = new GameObject("Main Camera");
         camera.tag = "MainCamera";
