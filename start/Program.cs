@@ -97,12 +97,13 @@ public static class Program
         EngineHost.Step(FrameStep);
     }
 
-    // Clicks the active button on the object so named (the index-th where several share the name).
+    // Clicks the active, enabled and interactable button on the object so named (the index-th where several share the name).
     private static void Click(string name, int index)
     {
         Button button = EngineHost.AllObjects
             .Where(go => go.name == name && go.activeInHierarchy)
             .SelectMany(go => go.GetComponents<Button>())
+            .Where(b => b.enabled && b.interactable)
             .ElementAtOrDefault(index);
         if (button == null)
         {

@@ -1,4 +1,5 @@
-// Stand-in for the Qarth framework (Qarth): GameObject pools by name.
+// Stand-in for the Qarth framework (Qarth): GameObject pools by name. Nothing is drawn, so each object handed out or
+// taken back is logged with its pool's name.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,12 +14,14 @@ namespace Qarth
 
     public class GameObjectPool
     {
+        private readonly string m_Name;
         private readonly GameObject m_Prefab;
         private readonly int m_MaxCount;
         private readonly Stack<GameObject> m_Cache = new Stack<GameObject>();
 
-        internal GameObjectPool(GameObject prefab, int maxCount)
+        internal GameObjectPool(string name, GameObject prefab, int maxCount)
         {
+            m_Name = name;
             m_Prefab = prefab;
             m_MaxCount = maxCount;
         }
@@ -28,6 +31,7 @@ namespace Qarth
         /// </summary>
         public GameObject Allocate()
         {
+            Log.i("GameObjectPoolMgr: allocate {0}", m_Name);
             while (m_Cache.Count > 0)
             {
                 GameObject go = m_Cache.Pop();
@@ -47,6 +51,7 @@ namespace Qarth
         /// </summary>
         public void Recycle(GameObject go)
         {
+            Log.i("GameObjectPoolMgr: recycle {0}", m_Name);
             if (m_Cache.Count >= m_MaxCount)
             {
                 TMonoSingleton<GameObjectPoolMgr>.S.m_Owners.Remove(go);
@@ -71,7 +76,7 @@ namespace Qarth
         {
             if (!m_Pools.TryGetValue(name, out GameObjectPool pool))
             {
-                pool = new GameObjectPool(prefab, maxCount);
+                pool = new GameObjectPool(name, prefab, maxCount);
                 m_Pools.Add(name, pool);
             }
             return pool;

@@ -40,8 +40,9 @@ namespace Qarth
     }
 
     /// <summary>
-    /// Callbacks, in order: OnUIInit (first open only), OnPanelOpen(args), OnOpen on each open;
-    /// OnClose, BeforDestroy on close, then the object is destroyed.
+    /// Callbacks, in order: OnUIInit (first open only), OnPanelOpen(args), OnOpen (first open
+    /// only: opening an open panel again hands it the new args); OnClose, BeforDestroy on close,
+    /// then the object is destroyed.
     /// </summary>
     public abstract class AbstractPanel : MonoBehaviour
     {
@@ -70,13 +71,17 @@ namespace Qarth
 
         internal virtual void DoOpen(object[] args)
         {
-            if (!m_Inited)
+            bool opening = !m_Inited;
+            if (opening)
             {
                 m_Inited = true;
                 OnUIInit();
             }
             OnPanelOpen(args);
-            OnOpen();
+            if (opening)
+            {
+                OnOpen();
+            }
         }
 
         internal void DoClose()
@@ -264,7 +269,14 @@ namespace Qarth
                 owners.Add(owner);
                 if (!m_Panels.ContainsKey(name))
                 {
-                    Open(name, null, null);
+                    // Owners that close while it loads leave it closed.
+                    Open(name, loaded =>
+                    {
+                        if (owners.Count == 0)
+                        {
+                            ClosePanel(loaded);
+                        }
+                    }, null);
                 }
             }
             else if (owners.Remove(owner) && owners.Count == 0 && m_Panels.TryGetValue(name, out AbstractPanel panel))

@@ -106,7 +106,9 @@ namespace UnityEngine
                     object value = f.GetValue(c);
                     if (IsObjectRef(ft) && !(value as Object))
                     {
-                        f.SetValue(c, BlankChild(Frame(c.gameObject, f.Name), f.Name, ft));
+                        // A NavMeshAgent moves the object it is on, so a blank agent sits on the
+                        // component's own object.
+                        f.SetValue(c, ft == typeof(AI.NavMeshAgent) ? c.gameObject.GetComponent(ft) : BlankChild(Frame(c.gameObject, f.Name), f.Name, ft));
                     }
                     else if (ft.IsArray && IsObjectRef(ft.GetElementType()) && (value == null || ((Array)value).Length == 0))
                     {

@@ -225,7 +225,8 @@ namespace SydaTia.Game
 		//增援士兵
 		private void OnSummonReinforcementsCallBack()
 		{
-			StartCoroutine(SummonReinforcements((int)m_Param));
+			// Runs on GameplayMgr: the panel closes (and its coroutines stop) right after the reward.
+			TMonoSingleton<GameplayMgr>.S.Mono.StartCoroutine(SummonReinforcements((int)m_Param));
 		}
 
 		//Supply

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Qarth;
-using UnityEngine;
 
 namespace SydaTia.Game
 {
@@ -13,7 +12,6 @@ namespace SydaTia.Game
     {
         private const int POP_SHOW_TIME = 10;
         private const float START_INTERVAL = 60;
-        private const float MIN_INTERVAL = 30;
 
         private class PopPlace
         {
@@ -46,7 +44,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Adds time to the place's interval (at least MIN_INTERVAL) and waits that long from now.
+        /// Adds time to the place's interval and waits that long from now.
         /// </summary>
         public void AddPositionTime(int placeId, float time)
         {
@@ -54,21 +52,20 @@ namespace SydaTia.Game
             {
                 if (place.placeId == placeId)
                 {
-                    place.interval = Mathf.Max(MIN_INTERVAL, place.interval + time);
+                    place.interval += time;
                     place.waitTime = place.interval;
                 }
             }
         }
 
         /// <summary>
-        /// Counts the places down; the first one due sends OnShowPopAdUI with its next ad type.
-        /// Returns whether an ad popped.
+        /// Counts the places down; the first one due gives its next ad type, else null.
         /// </summary>
-        public bool UpdatePopTime(float deltaTime)
+        public AdType? UpdatePopTime(float deltaTime)
         {
             if (!m_IsStarted)
             {
-                return false;
+                return null;
             }
             foreach (PopPlace place in m_Places)
             {
@@ -80,11 +77,10 @@ namespace SydaTia.Game
                     place.waitTime = place.interval + POP_SHOW_TIME;
                     AdType adType = place.adTypes[place.nextIndex];
                     place.nextIndex = (place.nextIndex + 1) % place.adTypes.Length;
-                    TSingleton<EventSystem>.S.Send(EventID.OnShowPopAdUI, adType);
-                    return true;
+                    return adType;
                 }
             }
-            return false;
+            return null;
         }
     }
 }

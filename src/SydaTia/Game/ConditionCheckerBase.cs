@@ -20,7 +20,8 @@ namespace SydaTia.Game
         public abstract string GetCurrentValue();
 
         /// <summary>
-        /// 1 when finished, else current over target when both read as numbers, else 0.
+        /// 1 when finished, else current over target when both read as numbers (plain or in
+        /// StringHelper.MinifyFormat's short form, e.g. "1.5K"), else 0.
         /// </summary>
         public virtual float GetProgressPercent()
         {
@@ -29,13 +30,28 @@ namespace SydaTia.Game
                 return 1f;
             }
             double current, target;
-            if (double.TryParse(GetCurrentValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out current)
-                && double.TryParse(GetTargetValue(), NumberStyles.Float, CultureInfo.InvariantCulture, out target)
-                && target > 0)
+            if (TryReadValue(GetCurrentValue(), out current) && TryReadValue(GetTargetValue(), out target) && target > 0)
             {
                 return (float)(current / target);
             }
             return 0f;
+        }
+
+        private static readonly string[] s_Units = { "", "K", "M", "B", "T" };
+
+        // A shown value back to a number: "950", "1.5K", "2M", ... and past T "aa", "ab", ...
+        private static bool TryReadValue(string text, out double value)
+        {
+            int end = text.Length;
+            while (end > 0 && char.IsLetter(text[end - 1]))
+            {
+                end--;
+            }
+            string unit = text.Substring(end);
+            int power = unit.Length == 2 ? 5 + (unit[0] - 'a') * 26 + (unit[1] - 'a') : Array.IndexOf(s_Units, unit);
+            bool read = double.TryParse(text.Substring(0, end), NumberStyles.Float, CultureInfo.InvariantCulture, out value) && power >= 0;
+            value *= Math.Pow(1000, power);
+            return read;
         }
     }
 }

@@ -6,10 +6,10 @@ namespace SydaTia.Game
     {
         public override IAttackableObj FindTarget(Vector3 pos, SoldierCampType campType, float checkRadiu,float atkRadiu,out float minDis)
         {
-            // NameToLayer returns a layer index, so the mask is built with 1 << index. The search
-            // uses the opposite camp's layer.
+            // NameToLayer returns a layer index, so the mask is built with 1 << index. campType is
+            // the camp searched (the caller passes its opposite camp).
             LayerMask targetCampLayerMask = (LayerMask)LayerMask.NameToLayer("Enemy");
-            if (campType == SoldierCampType.Enemies)
+            if (campType == SoldierCampType.Ours)
             {
                 targetCampLayerMask = (LayerMask)LayerMask.NameToLayer("Our");
             }

@@ -3,7 +3,8 @@ using Qarth;
 namespace SydaTia.Game
 {
     /// <summary>
-    /// Holds the saved game data. Changed data is written every SAVE_INTERVAL seconds and on Save.
+    /// Holds the saved game data. Changed data is written every SAVE_INTERVAL seconds, on pause
+    /// and on Save.
     /// </summary>
     public class GameDataMgr : TSingleton<GameDataMgr>
     {
@@ -17,6 +18,19 @@ namespace SydaTia.Game
         {
             m_GameData = GameDataHandler.Load();
             TMonoSingleton<Timer>.S.Post2Really((x) => Save(), SAVE_INTERVAL, -1);
+            TSingleton<EventSystem>.S.Register(EngineEventID.OnApplicationPauseChange, OnPauseChange);
+        }
+
+        /// <summary>
+        /// On pause, saves on the next frame (the engine runs one more), after the other pause
+        /// handlers (the offline time) have run.
+        /// </summary>
+        private void OnPauseChange(int key, params object[] args)
+        {
+            if ((bool)args[0])
+            {
+                TMonoSingleton<Timer>.S.Post2Really((x) => Save(), 0f);
+            }
         }
 
         public void Save()

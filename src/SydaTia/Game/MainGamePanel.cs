@@ -146,6 +146,11 @@ namespace SydaTia.Game
             m_DoubleIncomeAdBtn.onClick.AddListener(OnDoubleInComeBtnClick);
             m_DoubleSummonAdBtn.onClick.AddListener(OnDoubleSummonBtnClick);
             m_SettingBtn.onClick.AddListener(OnSettingBtnClick);
+            // The pop-up ad items stay hidden until CheckPopAd starts one.
+            foreach (AdPopItem popItem in m_PopItem)
+            {
+                popItem.gameObject.SetActive(false);
+            }
 
             // These debug shortcuts get listeners only in cheating mode; otherwise the buttons do
             // nothing.

@@ -133,6 +133,8 @@ namespace SydaTia.Game
             {
                 return;
             }
+            // The level-up event comes before the wrapper recomputes, so recompute here.
+            m_SoldierInfo.Refresh();
             m_levelTextStr = string.Format("LV{0}", m_SoldierInfo.GetLevel());
 
             // At or above max level the level label reads the localized Max text instead of "LV"
@@ -395,11 +397,12 @@ namespace SydaTia.Game
         private void UpgradeLevel()
         {
             // Coins are checked again at click time because the balance may have dropped since the
-            // button was enabled; the effect plays either way.
+            // button was enabled; the effect plays either way. The price is paid before the level
+            // rises, since the level-up reloads m_UpPrice with the next level's price.
             if (m_UpPrice <= TSingleton<GameDataMgr>.S.GetPlayerInfoData().GetCoinNum())
             {
-                m_SoldierInfo.AddLevel(1);
                 TSingleton<GameDataMgr>.S.GetPlayerInfoData().AddCoinNum(-m_UpPrice);
+                m_SoldierInfo.AddLevel(1);
             }
 
             TMonoSingleton<EffectControl>.S.PlayUIMoneyEffect(m_UpgradeBtn.transform);

@@ -22,6 +22,7 @@ namespace SydaTia.Game
             {
                 finishedTaskList.Add(new TaskItemData { taskId = taskId });
                 SetDataDirty();
+                Log.i("Main task finished: " + taskId);
             }
         }
 

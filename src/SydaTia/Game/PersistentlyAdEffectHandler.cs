@@ -4,17 +4,12 @@ using UnityEngine;
 namespace SydaTia.Game
 {
     /// <summary>
-    /// Base for the timed ad boosts: each ad adds m_PerAddTime seconds, the time left ticks down
-    /// once a second (TimeUpdateMgr), and the effect starts when time is added from zero and ends
-    /// when it runs out.
+    /// Base for the timed ad boosts: each ad adds m_PerAddTime seconds (up to Define.AD_MAX_TIME),
+    /// the time left ticks down once a second (TimeUpdateMgr), and the effect starts when time is
+    /// added from zero and ends when it runs out.
     /// </summary>
     public abstract class PersistentlyAdEffectHandler : IAdEffectHandler
     {
-        /// <summary>
-        /// Most time a boost can hold: 3 hours, where AdStaticShowPanel's bar is full.
-        /// </summary>
-        private const float MAX_LEFT_TIME = 3 * 60 * 60;
-
         protected float m_PerAddTime;
         private float m_LeftTime;
         private AdType m_AdType;
@@ -35,7 +30,7 @@ namespace SydaTia.Game
         public virtual void Handle(object[] args)
         {
             bool isRunning = m_LeftTime > 0;
-            m_LeftTime = Mathf.Min(m_LeftTime + m_PerAddTime, MAX_LEFT_TIME);
+            m_LeftTime = Mathf.Min(m_LeftTime + m_PerAddTime, Define.AD_MAX_TIME);
             if (!isRunning)
             {
                 StartAdEffect();

@@ -467,7 +467,7 @@ namespace SydaTia.Game
         List<ISoldierController> allNeedRecycleSoldierList = new List<ISoldierController>();
         /// <summary>
         /// Our soldiers cheer for 3 s, then everyone is recycled one at a time, one every 0.1 s.
-        /// For example, 20 soldiers take 2 s to clear.
+        /// For example, 20 soldiers take 2 s to clear. Then the maps move on.
         /// </summary>
         IEnumerator WaitCheerToRecycle()
         {
@@ -495,6 +495,8 @@ namespace SydaTia.Game
                 RecycleSoldier((SoldierControllerBase)allNeedRecycleSoldierList[i]);
                 allNeedRecycleSoldierList.RemoveAt(i);
             }
+            // The field is cleared: the maps move on to the next camp.
+            TSingleton<EventSystem>.S.Send((int)EventID.OnBattfieldMove);
         }
 
         private void RecycleAllSoldierByCamp(SoldierCampType campType)

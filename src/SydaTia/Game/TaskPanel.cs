@@ -34,7 +34,11 @@ namespace SydaTia.Game
 
 			var taskInfoList = TSingleton<MainTaskMgr>.S.CurTaskList;
 			// Slots are filled by index, so CurTaskList must not hold more entries than
-			// m_TaskItems.
+			// m_TaskItems; slots left without a task stay hidden.
+			for (int i = 0; i < m_TaskItems.Count; i++)
+			{
+				m_TaskItems[i].gameObject.SetActive(false);
+			}
 			for (int i = 0; i < taskInfoList.Count; i++)
 			{
 				m_TaskItems[i].SetData(taskInfoList[i]);
@@ -63,7 +67,10 @@ namespace SydaTia.Game
 		{
 			for (int i = 0; i < m_TaskItems.Count; i++)
 			{
-				m_TaskItems[i].Refresh();
+				if (m_TaskItems[i].gameObject.activeSelf)
+				{
+					m_TaskItems[i].Refresh();
+				}
 			}
 		}
 	}

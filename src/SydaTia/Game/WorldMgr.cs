@@ -25,6 +25,7 @@ namespace SydaTia.Game
             TSingleton<BattleFieldMgr>.S.Init();
             TSingleton<EnemyCampMgr>.S.Init();
             TSingleton<OurCampMgr>.S.Init();
+            TSingleton<MainTaskMgr>.S.Init();
 
             TSingleton<SoundMgr>.S.Init();
         }
