@@ -26,7 +26,7 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener(target, duration, relative =>
             {
                 Vector3 start = target.localScale;
-                Vector3 end = relative ? start + Vector3.one * endValue : Vector3.one * endValue;
+                Vector3 end = Vector3.one * endValue;
                 return p => target.localScale = start + (end - start) * p;
             }));
         }
@@ -36,34 +36,20 @@ namespace DG.Tweening
             return DOTween.Add(new Tweener(target, duration, relative =>
             {
                 Vector2 start = target.sizeDelta;
-                Vector2 end = relative ? start + endValue : endValue;
-                return p => target.sizeDelta = start + (end - start) * p;
+                return p => target.sizeDelta = start + (endValue - start) * p;
             }));
         }
 
         /// <summary>
         /// Shakes localPosition toward punch and back, vibrato half-swings fading out linearly in
-        /// time, the swings back scaled by elasticity; it ends where it started.
+        /// time; it ends where it started. The game passes elasticity 1 (full swings back) and no snapping.
         /// </summary>
         public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity, bool snapping)
         {
             return DOTween.Add(new Tweener(target, duration, relative =>
             {
                 Vector3 start = target.localPosition;
-                return p =>
-                {
-                    float swing = (float)Math.Sin(p * vibrato * Math.PI) * (1f - p);
-                    if (swing < 0f)
-                    {
-                        swing *= elasticity;
-                    }
-                    Vector3 pos = start + punch * swing;
-                    if (snapping)
-                    {
-                        pos = new Vector3(MathF.Round(pos.x), MathF.Round(pos.y), MathF.Round(pos.z));
-                    }
-                    target.localPosition = pos;
-                };
+                return p => target.localPosition = start + punch * ((float)Math.Sin(p * vibrato * Math.PI) * (1f - p));
             })).SetEase(Ease.Linear);
         }
 

@@ -36,19 +36,10 @@ namespace DG.Tweening
         private int m_CompletedLoops;
 
         /// <summary>
-        /// Stops the tween where it is, or with complete at the end of its loop, calling OnComplete.
+        /// Stops the tween where it is.
         /// </summary>
         public void Kill(bool complete = false)
         {
-            if (m_IsKilled)
-            {
-                return;
-            }
-            if (complete)
-            {
-                GotoTime(m_Duration);
-                Complete();
-            }
             m_IsKilled = true;
         }
 

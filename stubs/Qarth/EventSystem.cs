@@ -24,7 +24,7 @@ namespace Qarth
         /// <summary>
         /// A handler already registered on the key is not added twice.
         /// </summary>
-        public bool Register<T>(T key, Run fun) where T : IConvertible
+        public void Register<T>(T key, Run fun) where T : IConvertible
         {
             int id = Convert.ToInt32(key);
             if (!m_Handlers.TryGetValue(id, out List<Run> list))
@@ -32,12 +32,10 @@ namespace Qarth
                 list = new List<Run>();
                 m_Handlers.Add(id, list);
             }
-            if (list.Contains(fun))
+            if (!list.Contains(fun))
             {
-                return false;
+                list.Add(fun);
             }
-            list.Add(fun);
-            return true;
         }
 
         public void UnRegister<T>(T key, Run fun) where T : IConvertible

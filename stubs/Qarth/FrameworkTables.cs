@@ -52,8 +52,7 @@ namespace Qarth
     }
 
     /// <summary>
-    /// Columns id, value. InitArrays sets each static field of a type from the row named like it
-    /// (arrays from comma-separated values).
+    /// Columns id, value. InitArrays sets each static field of the type from the row named like it.
     /// </summary>
     public static class TDConstTable
     {
@@ -66,22 +65,7 @@ namespace Qarth
             foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 string value = s_Table.Get(field.Name);
-                if (value == null || field.IsLiteral)
-                {
-                    continue;
-                }
-                if (field.FieldType.IsArray)
-                {
-                    Type elem = field.FieldType.GetElementType();
-                    string[] parts = value.Split(',');
-                    Array array = Array.CreateInstance(elem, parts.Length);
-                    for (int i = 0; i < parts.Length; ++i)
-                    {
-                        array.SetValue(Convert.ChangeType(parts[i].Trim(), elem, CultureInfo.InvariantCulture), i);
-                    }
-                    field.SetValue(null, array);
-                }
-                else
+                if (value != null && !field.IsLiteral)
                 {
                     field.SetValue(null, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
                 }

@@ -1,4 +1,4 @@
-// Stand-in for the Qarth framework (Qarth): delayed and repeated calls on game time (Post2Scale) or real time (Post2Really).
+// Stand-in for the Qarth framework (Qarth): delayed calls on game time (Post2Scale), delayed and repeated calls on real time (Post2Really).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,16 +22,15 @@ namespace Qarth
         private int m_NextId;
 
         /// <summary>
-        /// Calls fun(count) every delay seconds of game time, repeat times (-1: until cancelled).
-        /// Returns the id for Cancel.
+        /// Calls fun(1) once after delay seconds of game time. Returns the id for Cancel.
         /// </summary>
-        public int Post2Scale(Action<int> fun, float delay, int repeat = 1)
+        public int Post2Scale(Action<int> fun, float delay)
         {
-            return Add(fun, delay, repeat, false);
+            return Add(fun, delay, 1, false);
         }
 
         /// <summary>
-        /// As Post2Scale, on real (unscaled) time.
+        /// On real (unscaled) time: calls fun(count) every delay seconds, repeat times (-1: until cancelled).
         /// </summary>
         public int Post2Really(Action<int> fun, float delay, int repeat = 1)
         {

@@ -12,7 +12,6 @@ namespace UnityEngine.AI
         public Vector3 velocity { get; private set; }
         public bool isOnNavMesh => true;
         public bool pathPending => false;
-        public bool hasPath => m_HasPath;
         public float remainingDistance => m_HasPath ? Vector3.Distance(transform.position, destination) : 0f;
 
         public bool SetDestination(Vector3 target)

@@ -4,13 +4,6 @@ using System;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus
-    {
-        None,
-        Succeeded,
-        Failed,
-    }
-
     internal sealed class AsyncOperation<T>
     {
         public T m_Result;
@@ -37,9 +30,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         }
 
         public bool IsValid() => m_Op != null;
-        public bool IsDone => m_Op != null && m_Op.m_Done;
         public T Result => m_Op == null ? default : m_Op.m_Result;
-        public AsyncOperationStatus Status => IsDone ? AsyncOperationStatus.Succeeded : AsyncOperationStatus.None;
 
         // Runs the handler when the load finishes (at once if it already has).
         public event Action<AsyncOperationHandle<T>> Completed
@@ -73,11 +64,11 @@ namespace UnityEngine.AddressableAssets
             return new AsyncOperationHandle<T>(op);
         }
 
-        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key, Transform parent = null)
+        public static AsyncOperationHandle<GameObject> InstantiateAsync(object key)
         {
             var op = new AsyncOperation<GameObject> { m_Instance = true };
             EngineHost.NextFrame(() =>
-                op.Finish(Object.Instantiate((GameObject)EngineHost.LoadAsset(key.ToString(), typeof(GameObject)), parent)));
+                op.Finish(Object.Instantiate((GameObject)EngineHost.LoadAsset(key.ToString(), typeof(GameObject)))));
             return new AsyncOperationHandle<GameObject>(op);
         }
 

@@ -6,8 +6,6 @@ namespace UnityEngine
         // A missing asset answers a blank placeholder (see EngineHost.LoadAsset); untyped loads answer a GameObject.
         public static Object Load(string path) => EngineHost.LoadAsset(path, typeof(Object));
 
-        public static Object Load(string path, System.Type type) => EngineHost.LoadAsset(path, type);
-
         public static T Load<T>(string path) where T : Object => (T)EngineHost.LoadAsset(path, typeof(T));
     }
 

@@ -6,19 +6,16 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal int m_WaitFrame;
         internal float m_WaitUntil;
         internal bool m_EndOfFrame;
-        internal Coroutine m_WaitFor;
         internal bool m_Done;
 
-        internal bool Ready => m_WaitFor != null ? m_WaitFor.m_Done
-            : !m_EndOfFrame && Time.frameCount > m_WaitFrame && Time.time >= m_WaitUntil;
+        internal bool Ready => !m_EndOfFrame && Time.frameCount > m_WaitFrame && Time.time >= m_WaitUntil;
     }
 
     public static partial class EngineHost
@@ -48,7 +45,6 @@ namespace UnityEngine
             Time.deltaTime = dt * Time.timeScale;
             Time.unscaledDeltaTime = dt;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             Input.s_Down.UnionWith(Input.s_Pending);
             Input.s_Pending.Clear();
 
@@ -156,7 +152,7 @@ namespace UnityEngine
             s_DestroyQueue.Clear();
             s_NextFrame.Clear();
             s_Assets.Clear();
-            Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
             Input.s_Pending.Clear();
@@ -314,7 +310,7 @@ namespace UnityEngine
                 {
                     if (!on)
                     {
-                        StopCoroutine(m, null);
+                        StopCoroutine(m);
                     }
                     Call(m, on ? "OnEnable" : "OnDisable");
                 }
@@ -344,7 +340,6 @@ namespace UnityEngine
                 return null;
             }
             var co = new Coroutine { m_Owner = owner, m_Routine = routine };
-            co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Advance(co);
             return co;
@@ -352,76 +347,53 @@ namespace UnityEngine
 
         internal static void StopCoroutine(Coroutine co)
         {
-            if (co != null)
-            {
-                co.m_Done = true;
-                s_Coroutines.Remove(co);
-            }
+            co.m_Done = true;
+            s_Coroutines.Remove(co);
         }
 
-        // Stops the owner's coroutine running this routine, or all of the owner's when routine is null.
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
+        // Stops all of the owner's coroutines.
+        internal static void StopCoroutine(MonoBehaviour owner)
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
-                if (co.m_Owner == (object)owner && (routine == null || co.m_Routine == routine))
+                if (co.m_Owner == (object)owner)
                 {
                     StopCoroutine(co);
                 }
             }
         }
 
+        // Runs the routine to its next yield: WaitForSeconds and WaitForEndOfFrame wait as in Unity,
+        // anything else waits one frame (no routine yields a nested routine or coroutine).
         private static void Advance(Coroutine co)
         {
-            while (!co.m_Done)
+            bool more;
+            try
             {
-                if (co.m_Stack.Count == 0)
-                {
-                    StopCoroutine(co);
-                    return;
-                }
-                IEnumerator top = co.m_Stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Report(e);
-                    StopCoroutine(co);
-                    return;
-                }
-                if (!more)
-                {
-                    co.m_Stack.Pop();
-                    continue;
-                }
-                co.m_WaitFor = null;
-                co.m_WaitUntil = 0;
-                co.m_EndOfFrame = false;
-                co.m_WaitFrame = Time.frameCount;
-                switch (top.Current)
-                {
-                    case IEnumerator nested:
-                        co.m_Stack.Push(nested);
-                        continue;
-                    case Coroutine other:
-                        if (other.m_Done)
-                        {
-                            continue;
-                        }
-                        co.m_WaitFor = other;
-                        return;
-                    case WaitForSeconds w:
-                        co.m_WaitUntil = Time.time + w.m_Seconds;
-                        return;
-                    case WaitForEndOfFrame:
-                        co.m_EndOfFrame = true;
-                        return;
-                    default:
-                        return;
-                }
+                more = co.m_Routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Report(e);
+                StopCoroutine(co);
+                return;
+            }
+            if (!more)
+            {
+                StopCoroutine(co);
+                return;
+            }
+            co.m_WaitUntil = 0;
+            co.m_EndOfFrame = false;
+            co.m_WaitFrame = Time.frameCount;
+            switch (co.m_Routine.Current)
+            {
+                case WaitForSeconds w:
+                    co.m_WaitUntil = Time.time + w.m_Seconds;
+                    break;
+                case WaitForEndOfFrame:
+                    co.m_EndOfFrame = true;
+                    break;
             }
         }
 
@@ -439,46 +411,32 @@ namespace UnityEngine
             {
                 return;
             }
-            switch (obj)
+            var go = (GameObject)obj;
+            bool active = go.activeInHierarchy;
+            foreach (Component c in go.m_Components.ToArray())
             {
-                case GameObject go:
-                    bool active = go.activeInHierarchy;
-                    foreach (Component c in go.m_Components.ToArray())
-                    {
-                        DestroyComponent(c, active);
-                    }
-                    foreach (Transform child in go.transform.m_Children.ToArray())
-                    {
-                        DestroyNow(child.gameObject);
-                    }
-                    go.transform.m_Parent?.m_Children.Remove(go.transform);
-                    go.transform.m_Parent = null;
-                    go.m_Destroyed = true;
-                    break;
-                case Transform:
-                    Debug.LogError("Can't destroy Transform component.");
-                    break;
-                case Component comp:
-                    DestroyComponent(comp, comp.gameObject.activeInHierarchy);
-                    comp.gameObject.m_Components.Remove(comp);
-                    break;
-                default:
-                    obj.m_Destroyed = true;
-                    break;
+                DestroyComponent(c, active);
             }
+            foreach (Transform child in go.transform.m_Children.ToArray())
+            {
+                DestroyNow(child.gameObject);
+            }
+            go.transform.m_Parent?.m_Children.Remove(go.transform);
+            go.transform.m_Parent = null;
+            go.m_Destroyed = true;
         }
 
         private static void DestroyComponent(Component c, bool active)
         {
             if (c is MonoBehaviour m && m.m_Awoken && !c.gameObject.m_IsAsset)
             {
-                StopCoroutine(m, null);
+                StopCoroutine(m);
                 if (active && m.enabled)
                 {
                     Call(m, "OnDisable");
                 }
                 Call(m, "OnDestroy");
-                StopCoroutine(m, null);
+                StopCoroutine(m);
             }
             c.m_Destroyed = true;
         }

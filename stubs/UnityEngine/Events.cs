@@ -5,11 +5,7 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    public abstract class UnityEventBase { }
-
-    public class UnityEvent : UnityEventBase
+    public class UnityEvent
     {
         private readonly List<UnityAction> m_Calls = new List<UnityAction>();
 
@@ -22,23 +18,6 @@ namespace UnityEngine.Events
             foreach (UnityAction call in m_Calls.ToArray())
             {
                 call();
-            }
-        }
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        private readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call) => m_Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_Calls.Remove(call);
-        public void RemoveAllListeners() => m_Calls.Clear();
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in m_Calls.ToArray())
-            {
-                call(arg0);
             }
         }
     }

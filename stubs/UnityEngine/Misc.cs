@@ -9,9 +9,7 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
@@ -26,15 +24,13 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+        Alpha0 = 48,
+        G = 103,
+        O = 111,
+        P = 112,
+        R = 114,
+        T = 116,
+        Y = 121,
     }
 
     public static class Input
@@ -50,7 +46,7 @@ namespace UnityEngine
     {
         public static string streamingAssetsPath { get; set; } = "";
         public static string persistentDataPath { get; set; } = "";
-        public static int targetFrameRate { get; set; } = -1;
+        public static int targetFrameRate { get; set; }
     }
 
     // Kept in <persistentDataPath>/PlayerPrefs.txt (one "key<TAB>value" line each), read on first use.
@@ -96,12 +92,11 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int sleepTimeout { get; set; }
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
     }
@@ -109,9 +104,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_Seconds;
 
@@ -121,5 +114,5 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 }

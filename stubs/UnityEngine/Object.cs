@@ -35,61 +35,13 @@ namespace UnityEngine
         public override int GetHashCode() => m_Id;
         public override string ToString() => $"{name} ({GetType().FullName})";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null, false, null);
+        public static T Instantiate<T>(T original) where T : Object => (T)EngineHost.Clone(original, null);
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, false);
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-            (T)EngineHost.Clone(original, parent, worldPositionStays, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Instantiate(original, position, rotation, null);
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            (T)EngineHost.Clone(original, parent, true, (position, rotation));
-
-        public static Object Instantiate(Object original) => EngineHost.Clone(original, null, false, null);
-
-        public static Object Instantiate(Object original, Transform parent) => EngineHost.Clone(original, parent, false, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)EngineHost.Clone(original, parent);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
         public static void Destroy(Object obj, float t) => EngineHost.QueueDestroy(obj, t);
-
-        public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
-
-        // There is one scene only: nothing is unloaded.
-        public static void DontDestroyOnLoad(Object target) { }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            var result = new List<T>();
-            foreach (GameObject go in EngineHost.AllObjects)
-            {
-                if (go is T g && go.activeInHierarchy)
-                {
-                    result.Add(g);
-                }
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (c is T t && (c is not Behaviour b || b.enabled))
-                    {
-                        result.Add(t);
-                    }
-                }
-            }
-            return result.ToArray();
-        }
     }
 
     public sealed class GameObject : Object
@@ -122,7 +74,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)m_Components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy => m_ActiveSelf && (transform.m_Parent == null || transform.m_Parent.gameObject.activeInHierarchy);
 
@@ -168,10 +119,10 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
             var list = new List<T>();
-            Collect(this, includeInactive, list);
+            Collect(this, false, list);
             if (list.Count > 0)
             {
                 return list[0];
@@ -236,9 +187,7 @@ namespace UnityEngine
             set => m_GameObject.name = value;
         }
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+        public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
     }
 
@@ -272,11 +221,5 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine);
-
-        public void StopCoroutine(Coroutine routine) => EngineHost.StopCoroutine(routine);
-
-        public void StopCoroutine(IEnumerator routine) => EngineHost.StopCoroutine(this, routine);
-
-        public void StopAllCoroutines() => EngineHost.StopCoroutine(this, null);
     }
 }

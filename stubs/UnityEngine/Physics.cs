@@ -4,10 +4,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     // Blank collider: physics queries test its object's position only.
-    public class Collider : Component
-    {
-        public bool enabled { get; set; } = true;
-    }
+    public class Collider : Component { }
 
     public struct LayerMask
     {
@@ -29,23 +26,11 @@ namespace UnityEngine
             }
             return 8 + i;
         }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                mask |= 1 << NameToLayer(n);
-            }
-            return mask;
-        }
     }
 
     public static class Physics
     {
-        public const int AllLayers = -1;
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             var result = new List<Collider>();
             foreach (GameObject go in EngineHost.Objects)
@@ -55,13 +40,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                foreach (Collider c in go.GetComponents<Collider>())
-                {
-                    if (c.enabled)
-                    {
-                        result.Add(c);
-                    }
-                }
+                result.AddRange(go.GetComponents<Collider>());
             }
             return result.ToArray();
         }

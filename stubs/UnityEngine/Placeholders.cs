@@ -22,11 +22,11 @@ namespace UnityEngine
         private static Type[] s_AllTypes;
 
         // Loads an asset: no asset files exist, so it is a blank placeholder named after the path's last
-        // segment, made once per path: a GameObject (prefab) for GameObject, component and untyped loads,
-        // else a blank object of the asked type (material, sprite...).
+        // segment, made once per path: a GameObject (prefab) for GameObject and untyped loads, else a
+        // blank object of the asked type (material, sprite).
         internal static Object LoadAsset(string path, Type type)
         {
-            bool prefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            bool prefab = type == typeof(Object) || type == typeof(GameObject);
             Type kind = prefab ? typeof(GameObject) : type;
             if (!s_Assets.TryGetValue((path, kind), out Object asset) || !asset)
             {
@@ -44,7 +44,7 @@ namespace UnityEngine
                 }
                 s_Assets[(path, kind)] = asset;
             }
-            return typeof(Component).IsAssignableFrom(type) ? ((GameObject)asset).GetComponent(type) : asset;
+            return asset;
         }
 
         // A placeholder answers GetComponent(type) with the subclass named like it, else type itself.
@@ -54,7 +54,7 @@ namespace UnityEngine
             {
                 s_AllTypes ??= LoadTypes();
                 t = Array.Find(s_AllTypes, x => x.Name == go.m_BlankName && !x.IsAbstract && type.IsAssignableFrom(x) && typeof(Component).IsAssignableFrom(x));
-                if (t == null && !type.IsAbstract && !type.IsGenericTypeDefinition && typeof(Component).IsAssignableFrom(type))
+                if (t == null && !type.IsAbstract && typeof(Component).IsAssignableFrom(type))
                 {
                     t = type;
                 }
@@ -148,22 +148,15 @@ namespace UnityEngine
             return type == typeof(GameObject) ? go : go.GetComponent(type);
         }
 
-        // Instantiate: copies the hierarchy (or a plain asset), remapping references into the copy.
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, (Vector3, Quaternion)? place)
+        // Instantiate: copies the (GameObject) hierarchy, remapping references into the copy.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (!original)
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
             var map = new Dictionary<Object, Object>();
-            if (original is not GameObject && original is not Component)
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                CopyFields(original, copy, map);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-            GameObject src = original as GameObject ?? ((Component)original).gameObject;
+            var src = (GameObject)original;
             var made = new List<GameObject>();
             GameObject root = CopyTree(src, map, made);
             foreach (var pair in map)
@@ -192,14 +185,9 @@ namespace UnityEngine
                 }
             }
             root.m_ActiveSelf = false;
-            root.transform.SetParent(parent, worldPositionStays);
-            if (place is (Vector3 pos, Quaternion rot))
-            {
-                root.transform.position = pos;
-                root.transform.rotation = rot;
-            }
+            root.transform.SetParent(parent, false);
             root.SetActive(src.m_ActiveSelf);
-            return map[original];
+            return root;
         }
 
         private static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, List<GameObject> made)
@@ -248,8 +236,8 @@ namespace UnityEngine
             {
                 case Object o:
                     return map.TryGetValue(o, out Object mapped) ? mapped : o;
-                case UnityEventBase e:
-                    return Activator.CreateInstance(e.GetType());
+                case UnityEvent:
+                    return new UnityEvent();
                 case Array a:
                     var array = (Array)a.Clone();
                     for (int i = 0; i < array.Length; i++)

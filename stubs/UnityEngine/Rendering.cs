@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public struct Matrix4x4
     {
-        public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
+        public float m01, m02, m11, m12, m21, m22;
     }
 
     public class Mesh : Object
@@ -43,10 +43,7 @@ namespace UnityEngine
         public Mesh sharedMesh { get; set; } = new Mesh();
     }
 
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite { get; set; }
-    }
+    public class SpriteRenderer : Renderer { }
 
     // Nothing is animated.
     public class Animator : Behaviour
@@ -55,19 +52,11 @@ namespace UnityEngine
         public void Play(int stateNameHash) { }
     }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
-    }
+    public class ParticleSystem : Component { }
 
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
 
         // The enabled camera tagged "MainCamera" or named "Main Camera".
         public static Camera main
@@ -86,8 +75,8 @@ namespace UnityEngine
             }
         }
 
-        // Half the view height at distance 1 (perspective) or the half height (orthographic).
-        private float HalfHeight(float depth) => orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
+        // Half the view height at that depth (perspective).
+        private float HalfHeight(float depth) => Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {

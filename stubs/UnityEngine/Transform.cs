@@ -91,7 +91,6 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get => m_LocalRotation.eulerAngles;
             set => m_LocalRotation = Quaternion.Euler(value);
         }
 
@@ -105,12 +104,6 @@ namespace UnityEngine
         {
             get => m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation;
             set => m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
-        }
-
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
         }
 
         public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
@@ -129,8 +122,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
-
-        public void LookAt(Transform target) => LookAt(target.position);
 
         public void LookAt(Vector3 worldPosition)
         {

@@ -63,16 +63,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-
-        private float m_Value;
-
-        public float value
-        {
-            get => m_Value;
-            set => m_Value = Mathf.Clamp(value, minValue, maxValue);
-        }
+        public float value { get; set; }
     }
 
     public class ScrollRect : Behaviour

@@ -41,11 +41,6 @@ namespace SydaTia.Game
             m_DataCache.Add(key, memberInstance);
             m_DataList.Add(memberInstance);
         }
-
-        public static void Reload(byte[] fileData)
-        {
-            Parse(fileData);
-        }
         #endregion
 
         #region Interface
