@@ -5,6 +5,7 @@ using Qarth;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Game.Tests.TestGame;
 
 namespace SydaTia.Game.Tests
 {
@@ -12,22 +13,6 @@ namespace SydaTia.Game.Tests
     {
         private static AdEffectHandleMgr Ads => TSingleton<AdEffectHandleMgr>.S;
         private static PlayerInfoData Player => TSingleton<GameDataMgr>.S.GetPlayerInfoData();
-
-        private static GameObject Find(string name)
-        {
-            return EngineHost.AllObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
-        }
-
-        private static void Click(string name, float seconds = TestGame.FrameStep)
-        {
-            Find(name).GetComponent<Button>().onClick.Invoke();
-            TestGame.Run(seconds);
-        }
-
-        private static AbstractPanel Panel(UIID id)
-        {
-            return TMonoSingleton<UIMgr>.S.FindPanel(id);
-        }
 
         private static int Giants()
         {
@@ -37,15 +22,6 @@ namespace SydaTia.Game.Tests
         private static bool PopItemShown()
         {
             return EngineHost.AllObjects.Any(go => go.activeInHierarchy && go.GetComponents<AdPopItem>().Length > 0);
-        }
-
-        // Taps through the guide tips, which hold the soldiers while they show.
-        private static void PassGuide()
-        {
-            while (Panel(UIID.MyGuideTipsPanel) != null)
-            {
-                Click("m_NextBtn");
-            }
         }
 
         // The ad flags are static: no test leaves a boost on for the next.
@@ -62,23 +38,23 @@ namespace SydaTia.Game.Tests
             PassGuide();
             TSingleton<EnemyCampMgr>.S.OnAttacked(double.MaxValue);
             TestGame.Run(3);
-            Click("m_CloseBtn", 3);
+            Click("m_CloseBtn", seconds: 3);
             double income = TSingleton<BattleFieldMgr>.S.GetIncomePerSec();
             Assert.True(income > 0);
 
-            Click("m_DoubleIncomeAdBtn", 0.1f);
-            Assert.Equal("DOUBLE INCOME", Find("m_AdTitleNameText").GetComponent<Text>().text);
-            Assert.Equal("00:00", Find("m_AdLeftTimeText").GetComponent<Text>().text);
-            Click("m_ADBtn", 0.5f);
+            Click("m_DoubleIncomeAdBtn", seconds: 0.1f);
+            Assert.Equal("DOUBLE INCOME", TextOf("m_AdTitleNameText"));
+            Assert.Equal("00:00", TextOf("m_AdLeftTimeText"));
+            Click("m_ADBtn", seconds: 0.5f);
             Assert.Null(Panel(UIID.AdStaticShowPanel));
             double coins = Player.GetCoinNum();
             TestGame.Run(5);
-            Assert.Equal(StringHelper.MinifyFormat(income * 2) + "/s", Find("m_MoneyEarnText").GetComponent<Text>().text);
+            Assert.Equal(StringHelper.MinifyFormat(income * 2) + "/s", TextOf("m_MoneyEarnText"));
             Assert.Equal(coins + income * 2 * 5, Player.GetCoinNum(), 6);
-            Assert.Equal("29:54", Find("m_DoubleIncomeAdCountText").GetComponent<Text>().text);
+            Assert.Equal("29:54", TextOf("m_DoubleIncomeAdCountText"));
 
-            Click("m_DoubleIncomeAdBtn", 0.1f);
-            Assert.Equal("29:54", Find("m_AdLeftTimeText").GetComponent<Text>().text);
+            Click("m_DoubleIncomeAdBtn", seconds: 0.1f);
+            Assert.Equal("29:54", TextOf("m_AdLeftTimeText"));
             Assert.Equal(1794f / 10800f, Find("m_FillSlider").GetComponent<Slider>().value, 4);
             Assert.Equal(0, EngineHost.ExceptionCount);
         }
@@ -93,13 +69,13 @@ namespace SydaTia.Game.Tests
             TestGame.Run(10);
             PassGuide();
             Click("m_PopItem0");
-            Assert.Equal("POWER UP", Find("m_AdTitleNameText").GetComponent<Text>().text);
+            Assert.Equal("POWER UP", TextOf("m_AdTitleNameText"));
             Click("m_ADBtn");
             Assert.True(AdEffectParams.isInHPAdEnhance);
 
             int giants = Giants();
             Click("m_PopItem1");
-            Click("m_ADBtn", 0.5f);
+            Click("m_ADBtn", seconds: 0.5f);
             Assert.Equal(giants + 1, Giants());
             Assert.Null(TMonoSingleton<UIMgr>.S.FindPanel(EngineUI.MaskPanel));
             Assert.Equal(0, EngineHost.ExceptionCount);
@@ -143,13 +119,13 @@ namespace SydaTia.Game.Tests
             Ads.Handle(AdType.InstantCoin, 100.0);
             TSingleton<UIMgrExtend>.S.OpenAdDynamicShowPanel(AdType.Supply, 2, 500.0);
             TestGame.Run(0.1f);
-            Assert.Equal("Get 500 coins now.", Find("m_AdDescriptionText").GetComponent<Text>().text);
-            Click("m_ADBtn", 3);
+            Assert.Equal("Get 500 coins now.", TextOf("m_AdDescriptionText"));
+            Click("m_ADBtn", seconds: 3);
             Assert.Equal(coins + 600, Player.GetCoinNum());
 
             TSingleton<UIMgrExtend>.S.OpenAdDynamicShowPanel(AdType.SummonReinforcements, 2, 20);
             TestGame.Run(0.1f);
-            Click("m_ADBtn", 1.5f);
+            Click("m_ADBtn", seconds: 1.5f);
             Assert.Equal(20, TSingleton<SoldierMgr>.S.AllOurSoldiers.Count(s => s.GetView().Skin.sharedMaterial == BlackBox.ReinforcementsMat));
             Assert.Equal(0, EngineHost.ExceptionCount);
         }
@@ -165,7 +141,7 @@ namespace SydaTia.Game.Tests
             Console.SetOut(log);
             try
             {
-                Click("m_DoubleIncomeAdBtn", 0.1f);
+                Click("m_DoubleIncomeAdBtn", seconds: 0.1f);
                 Click("m_ADBtn");
                 Assert.NotNull(Panel(UIID.AdStaticShowPanel));
                 TestGame.Run(61);

@@ -4,6 +4,7 @@ using Qarth;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static SydaTia.Game.Tests.TestGame;
 
 namespace SydaTia.Game.Tests
 {
@@ -11,41 +12,11 @@ namespace SydaTia.Game.Tests
     {
         private static PlayerInfoData Player => TSingleton<GameDataMgr>.S.GetPlayerInfoData();
 
-        private static GameObject Find(string name, int index = 0)
-        {
-            return EngineHost.AllObjects.Where(go => go.name == name && go.activeInHierarchy).ElementAt(index);
-        }
-
-        private static string TextOf(string name, int index = 0)
-        {
-            return Find(name, index).GetComponent<Text>().text;
-        }
-
-        private static void Click(string name, int index = 0)
-        {
-            Find(name, index).GetComponent<Button>().onClick.Invoke();
-            TestGame.Run(TestGame.FrameStep);
-        }
-
-        private static AbstractPanel Panel(UIID id)
-        {
-            return TMonoSingleton<UIMgr>.S.FindPanel(id);
-        }
-
-        // A new game's first guide tip pauses the soldiers until it is tapped through.
-        private static void StartPastGuide()
-        {
-            TestGame.Start();
-            for (int i = 0; i < 10 && Panel(UIID.MyGuideTipsPanel) != null; i++)
-            {
-                Click("m_NextBtn");
-            }
-        }
-
         [Fact]
         public void MainPanelShowsCoinsAndFoodAndSummonSpendsOneFood()
         {
-            StartPastGuide();
+            TestGame.Start();
+            PassGuide();
             Assert.Equal("0", TextOf("m_MoneyText"));
             Assert.Equal("0/s", TextOf("m_MoneyEarnText"));
             Assert.Equal("30", TextOf("m_SummonText"));

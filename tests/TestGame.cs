@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using Qarth;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace SydaTia.Game.Tests
 {
@@ -34,6 +37,44 @@ namespace SydaTia.Game.Tests
         public static void Run(float seconds)
         {
             EngineHost.Run(seconds, FrameStep);
+        }
+
+        /// <summary>
+        /// The index-th active object so named, or null.
+        /// </summary>
+        public static GameObject Find(string name, int index = 0)
+        {
+            return EngineHost.AllObjects.Where(go => go.name == name && go.activeInHierarchy).ElementAtOrDefault(index);
+        }
+
+        public static string TextOf(string name, int index = 0)
+        {
+            return Find(name, index).GetComponent<Text>().text;
+        }
+
+        /// <summary>
+        /// Clicks the button on the object so named, then runs the seconds given.
+        /// </summary>
+        public static void Click(string name, int index = 0, float seconds = FrameStep)
+        {
+            Find(name, index).GetComponent<Button>().onClick.Invoke();
+            Run(seconds);
+        }
+
+        public static AbstractPanel Panel(UIID id)
+        {
+            return TMonoSingleton<UIMgr>.S.FindPanel(id);
+        }
+
+        /// <summary>
+        /// Taps through the guide tips, which hold the soldiers while they show.
+        /// </summary>
+        public static void PassGuide()
+        {
+            for (int i = 0; i < 10 && Panel(UIID.MyGuideTipsPanel) != null; i++)
+            {
+                Click("m_NextBtn");
+            }
         }
     }
 }
