@@ -108,6 +108,14 @@ namespace SydaTia.Game.Tests
             Assert.False(AdEffectParams.isInSummonCountAdEnhance);
             Assert.Equal(30, TSingleton<OurCampMgr>.S.GetFoodMaxValue);
             Assert.True(AdEffectParams.isInDoubleIncomeAdEnhance);
+
+            // The double summon countdown shows while its boost runs and goes when it ends.
+            Ads.Handle(AdType.AutoDoubleSummon);
+            TestGame.Run(1.5f);
+            Assert.NotNull(Find("m_DoubleSummonAdCountImg"));
+            ((PersistentlyAdEffectHandler)Ads.GetAdHandler(AdType.AutoDoubleSummon)).OnTick(30 * 60);
+            TestGame.Run(1.5f);
+            Assert.Null(Find("m_DoubleSummonAdCountImg"));
         }
 
         [Fact]

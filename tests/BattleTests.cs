@@ -13,11 +13,11 @@ namespace SydaTia.Game.Tests
         private int m_Occupied;
 
         // The game with every guide finished (their tips stop the battle), run for the seconds given.
-        private void StartBattle(float seconds, string folder = null)
+        private void StartBattle(float seconds, string folder = null, System.Action beforeScene = null)
         {
             folder ??= TestGame.NewSaveFolder();
             File.WriteAllLines(Path.Combine(folder, "guide.txt"), Enumerable.Range(1, 20).Select(i => i.ToString()));
-            TestGame.Start(folder, 2f);
+            TestGame.Start(folder, 2f, beforeScene);
             TSingleton<EventSystem>.S.Register(EventID.OnAddCoinNum, (k, p) => m_Coins.Add((double)p[0]));
             TSingleton<EventSystem>.S.Register(EventID.OnEnemyCampOccupied, (k, p) => m_Occupied++);
             TestGame.Run(seconds);
@@ -64,8 +64,16 @@ namespace SydaTia.Game.Tests
         {
             StartBattle(1f);
             TSingleton<EnemyCampMgr>.S.OnAttacked(double.MaxValue);
-            TestGame.Run(12f);
+            // Spawning waits while the maps scroll to the next camp.
+            bool canSpawnWhileScrolling = false;
+            for (int i = 0; i < 240; i++)
+            {
+                TestGame.Run(TestGame.FrameStep);
+                float z = TMonoSingleton<GameplayMgr>.S.EntityRoot.position.z;
+                canSpawnWhileScrolling |= z < 0 && z > -12 && TSingleton<BattleFieldMgr>.S.IsCanSpawnSoldier;
+            }
 
+            Assert.False(canSpawnWhileScrolling);
             Assert.Equal(2, Stage.GetCurPeriod());
             Assert.Contains(TDStageTable.GetData(101).passStageReward, m_Coins);
         }
@@ -88,6 +96,51 @@ namespace SydaTia.Game.Tests
             Assert.Equal(2, TSingleton<BattleFieldMgr>.S.CurBattleFieldController.Level);
             Assert.Contains(TDStageTable.GetData(106).passStageReward, m_Coins);
             Assert.Equal(0, EngineHost.ExceptionCount);
+        }
+
+        [Fact]
+        public void ResumedCampPutsTheRoadBlockLeftAtItsOwnPlace()
+        {
+            string folder = TestGame.NewSaveFolder();
+            TestGame.Start(folder, 0.5f);
+            Stage.levelId = 2;
+            Stage.periodId = 6;
+            TSingleton<GameDataMgr>.S.GetGameData().AddRoadBlockInfo(new List<SoldierInfoForCatchStruct>
+            {
+                new SoldierInfoForCatchStruct(SoldierType.RoadBlock2EnemySoldier, SoldierCampType.Enemies, 0, 1),
+                new SoldierInfoForCatchStruct(SoldierType.RoadBlock3EnemySoldier, SoldierCampType.Enemies, 500, 2),
+            });
+            TSingleton<GameDataMgr>.S.Save();
+            // The map's second boss road block place is set apart from the first, as on a real map.
+            StartBattle(1f, folder, () => ((GameObject)Resources.Load("GameObj/BattleField")).GetComponent<BattleFieldView>()
+                .transform.Find("bossRoadBlock2PosFrame/bossRoadBlock2Pos").localPosition = new Vector3(2, 0, 0));
+
+            var block = Soldiers.AllEnemySoldiers.Single(s => s.GetModel().Data.GetSoldierType() == SoldierType.RoadBlock3EnemySoldier);
+            Assert.NotEqual(TSingleton<BattleFieldMgr>.S.RoadBlock1Pos, TSingleton<BattleFieldMgr>.S.RoadBlock2Pos);
+            Assert.Equal(TSingleton<BattleFieldMgr>.S.RoadBlock2Pos, block.GetView().transform.position);
+        }
+
+        [Fact]
+        public void SoldierAttacksWithinItsRangeAndRushesFromFurther()
+        {
+            StartBattle(1f);
+            EngineHost.PressKey(KeyCode.P);
+            TestGame.Run(0.3f);
+            var enemy = (SoldierControllerBase)Soldiers.AllEnemySoldiers[0];
+            var ours = (SoldierControllerBase)Soldiers.AllOurSoldiers[0];
+            enemy.GetSoldierAI().Stop();
+            // Attack range 0.5 plus the target's body size 0.26, far from everyone else.
+            var place = new Vector3(40, 0, 40);
+            foreach ((float distance, System.Type state) in new[] { (1f, typeof(SoldierRushMoveState)), (0.7f, typeof(SoldierAttackState)) })
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    enemy.GetView().transform.position = place;
+                    ours.GetView().transform.position = place + new Vector3(distance, 0, 0);
+                    TestGame.Run(TestGame.FrameStep);
+                }
+                Assert.IsType(state, ours.GetSoldierStateCtr().GetStateMachine().currentState);
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Qarth;
 using UnityEngine;
@@ -11,6 +12,7 @@ namespace SydaTia.Game.Tests
     public class MainPanelTests
     {
         private static PlayerInfoData Player => TSingleton<GameDataMgr>.S.GetPlayerInfoData();
+        private static OurSoldierDataMgr Soldiers => TSingleton<OurSoldierDataMgr>.S;
 
         [Fact]
         public void MainPanelShowsCoinsAndFoodAndSummonSpendsOneFood()
@@ -86,7 +88,33 @@ namespace SydaTia.Game.Tests
             Click("m_UpgradeBtn");
             Assert.Equal(SoldierLockType.Using, slugger.GetSoldierLockType());
             Assert.Equal(5, EngineHost.AllObjects.Count(go => go.name == "m_UpgradeBtn" && go.activeInHierarchy));
+
+            // Once the panel is gone, an unlock adds no card to its list.
+            UnityEngine.Object.Destroy(Panel(UIID.MainGamePanel).gameObject);
+            TestGame.Run(0.1f);
+            TSingleton<GameDataMgr>.S.GetSoldierData().OnSoldierUnlocked(SoldierType.Soldier5);
+            Assert.DoesNotContain(EngineHost.AllObjects, go => go.GetComponents<MainPanelUpgradeItem>().Length > 0);
             Assert.Equal(0, EngineHost.ExceptionCount);
+        }
+
+        [Fact]
+        public void NoSoldierIsInUseTwiceOrPastThreeEvenFromASaveWithFour()
+        {
+            string save = NewSaveFolder();
+            TestGame.Start(save);
+            List<OurSoldierDataWrapper> all = Soldiers.GetAllSoldierList();
+            Soldiers.EquipSoldier(all[0]);
+            Assert.Equal(new[] { all[0] }, Soldiers.GetUsingSoldierList());
+
+            for (int i = 1; i < 4; i++)
+            {
+                all[i].SetSoldierLockType(SoldierLockType.Using);
+            }
+            TSingleton<GameDataMgr>.S.Save();
+            TestGame.Start(save);
+            List<OurSoldierDataWrapper> inUse = Soldiers.GetUsingSoldierList();
+            Assert.Equal(3, inUse.Count);
+            Assert.All(inUse, s => Assert.Equal(SoldierLockType.Using, s.GetSoldierLockType()));
         }
 
         [Theory]

@@ -93,7 +93,7 @@ namespace SydaTia.Game.Tests
         }
 
         [Fact]
-        public void CoinCheckerReadsShortFormBelowAndAtItsTarget()
+        public void CheckersReportProgressBelowAndAtTheirTarget()
         {
             TestGame.Start();
             var checker = new CollectCoinChecker();
@@ -105,6 +105,10 @@ namespace SydaTia.Game.Tests
             SetCoins(2000);
             Assert.True(checker.IsFinished());
             Assert.Equal(1f, checker.GetProgressPercent());
+
+            var facility = new FacilityLevelChecker();
+            facility.Init("3_10");
+            Assert.Equal(0f, facility.GetProgressPercent());
         }
 
         [Fact]

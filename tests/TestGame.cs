@@ -23,13 +23,15 @@ namespace SydaTia.Game.Tests
         }
 
         /// <summary>
-        /// A new engine, then the start scene, run for the seconds given.
+        /// A new engine, then the start scene, run for the seconds given; beforeScene runs on the
+        /// new engine before the scene is built.
         /// </summary>
-        public static void Start(string saveFolder = null, float seconds = 3f)
+        public static void Start(string saveFolder = null, float seconds = 3f, Action beforeScene = null)
         {
             EngineHost.Reset();
             Application.streamingAssetsPath = Program.Setting("DataFolder");
             Application.persistentDataPath = saveFolder ?? NewSaveFolder();
+            beforeScene?.Invoke();
             Program.BuildStartScene();
             Run(seconds);
         }

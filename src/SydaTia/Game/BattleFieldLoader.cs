@@ -94,6 +94,12 @@ namespace SydaTia.Game
                     periodCount = 2;
                 }
 
+                // Assumes four buildings per section: 2 sections give 8 and 3 give 12. Callbacks
+                // from slots with a null prefab also count, and they come at once, so the count
+                // starts over and the total is set before any load starts.
+                m_PreloadCount = 0;
+                m_TotalToLoadCount = periodCount * 4;   //预加载需要加载的总建筑数目
+
                 for (int i = 0; i < periodCount; i++)
                 {
                     // Each section is placed 12 units further along z than the one before.
@@ -101,10 +107,6 @@ namespace SydaTia.Game
                     Vector3 initPos = new Vector3(0, 0, 12 * i);
                     LoadBattleField(level, periodIndex, initPos, OnPreloadDone);
                 }
-
-                // Assumes four buildings per section: 2 sections give 8 and 3 give 12. Callbacks
-                // from slots with a null prefab also count.
-                m_TotalToLoadCount = periodCount * 4;   //预加载需要加载的总建筑数目
 
                 // Uses CurBattleFieldController, which BattleFieldMgr resolves; the sections were
                 // registered above.
@@ -117,8 +119,7 @@ namespace SydaTia.Game
         {
             m_PreloadCount++;
 
-			// Uses >= and never resets the counter, so completions beyond the total call
-			// OnLoadDone again.
+			// Uses >=; the counter starts over with each preload.
 			if (m_PreloadCount >= m_TotalToLoadCount)
 			{
                 TSingleton<AssetPreloaderMgr>.S.OnLoadDone();

@@ -214,7 +214,6 @@ namespace SydaTia.Game
         /// </summary>
         private void OnEnemyCampOccupied()
         {
-            IsCanSpawnSoldier = true;
             int level = m_CurBattleFieldController.Level;
             int period = m_CurBattleFieldController.Period;
             
@@ -246,6 +245,7 @@ namespace SydaTia.Game
                     // by this point.
                     m_CurBattleFieldController.ShowFirstRoad();
                 }
+                IsCanSpawnSoldier = true;
                 // 发送切换关卡事件
                 TSingleton<EventSystem>.S.Send((int)EventID.OnLevelPassed);
 
@@ -296,6 +296,7 @@ namespace SydaTia.Game
                 // queued, by the load above or an earlier one.
                 var controller = GetBattleFieldController(m_CurBattleFieldController.Level, m_CurBattleFieldController.Period + 1);
                 SetCurBattleFieldController(controller);
+                IsCanSpawnSoldier = true;
 
                 TSingleton<EnemyCampMgr>.S.SetSpawnPosEffect();
                 // minPeriod comes from the snapshot taken before the scroll. When the new current

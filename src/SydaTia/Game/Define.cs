@@ -173,7 +173,7 @@ namespace SydaTia.Game
         public const int PLAY_COUNT = 3;                          //主线关卡的一半，用于关卡名称三位数保存
 
         public const int ANIM_IDLE = 0;
-        public const int ANIM_MOVE_1 = 3;
+        public const int ANIM_MOVE_1 = 1;
         public const int ANIM_CHEER = 2;
         public const int ANIM_MOVE_ATTACK_1 = 3;
         public const int ANIM_MOVE_2 = 4;

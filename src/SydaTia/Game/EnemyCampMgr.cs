@@ -181,8 +181,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Clamped at zero because bosses and road blocks are never counted but may still report
-        /// deaths.
+        /// Clamped at zero. Bosses and road blocks are never counted and do not report deaths.
         /// </summary>
         public void OnSoldierDead()
         {
@@ -444,6 +443,8 @@ namespace SydaTia.Game
                         }
                         else
                         {
+                            // A fallen block keeps its place, so the next one stands at its own.
+                            roadBlockSoldierCount++;
                             SelectBarrierInfoForCatchList2.Add(new SoldierInfoForCatchStruct(SoldierType.RoadBlock1EnemySoldier, SoldierCampType.Enemies, 0, i));
                         }
                     }

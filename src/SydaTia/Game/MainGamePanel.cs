@@ -594,7 +594,7 @@ namespace SydaTia.Game
             {
                 float height = m_DoubleSummonAdBtn.rectTransform().sizeDelta.y;
 
-                m_DoubleSummonAdAnimeImg.gameObject.SetActive(false);
+                m_DoubleSummonAdCountImg.gameObject.SetActive(false);
                 m_DoubleSummonFlashImg.gameObject.SetActive(true);
                 m_DoubleSummonAdBtn.rectTransform().DOSizeDelta(new Vector2(72f, height), 0.3f).OnComplete(() => {
                     m_DoubleSummonAdAnimeImg.gameObject.SetActive(false);

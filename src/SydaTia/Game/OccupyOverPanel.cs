@@ -1,3 +1,4 @@
+using System.Globalization;
 using Qarth;
 using UnityEngine;
 using UnityEngine.UI;
@@ -83,8 +84,8 @@ namespace SydaTia.Game
                 m_Stage = (TDStage) args[0];
                 // stageReward and revenueEffect are numeric strings; a non-numeric value makes
                 // double.Parse throw.
-                m_RewardMoney = double.Parse(m_Stage.stageReward);
-                m_RevenueEffect = double.Parse(m_Stage.revenueEffect);
+                m_RewardMoney = double.Parse(m_Stage.stageReward, CultureInfo.InvariantCulture);
+                m_RevenueEffect = double.Parse(m_Stage.revenueEffect, CultureInfo.InvariantCulture);
                 m_OccupyBuildingName = TDLanguageTable.Get(m_Stage.occupyBuildingName);
 
                 // 全局关卡顺序

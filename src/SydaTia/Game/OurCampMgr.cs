@@ -279,6 +279,7 @@
 				{
 					m_FoodMaxValue = 30F;
 					m_FoodIncreaseValue = 10;
+					m_FoodCurrentValue = Mathf.Min(m_FoodCurrentValue, m_FoodMaxValue);
 				}
 
 				// 更新召唤次数

@@ -216,6 +216,11 @@ namespace SydaTia.Game
                 Log.e("不可以装备未解锁士兵");
                 return;
             }
+            // An equipped soldier is not added again.
+            if (m_UsingSoliderDataList.Contains(ourSoldierDataWrapper))
+            {
+                return;
+            }
 
             // When the slots are full, the oldest equipped soldier (index 0) is dropped and set
             // back to Unlock, first-in first-out.
@@ -257,7 +262,7 @@ namespace SydaTia.Game
                     m_UsingSoliderDataList.Add(m_OurAllSoldierDataList[i]);
                 }
                 // Once more than m_MaxEquipCount are collected, this soldier and every later Using
-                // one have their saved state set back to Unlock.
+                // one have their saved state set back to Unlock and leave the equipped list.
                 if (!hasInit && m_UsingSoliderDataList.Count> m_MaxEquipCount)
                 {
                     hasInit = true;
@@ -265,6 +270,7 @@ namespace SydaTia.Game
                 if (hasInit && m_OurAllSoldierDataList[i].GetSoldierLockType() == SoldierLockType.Using)
                 {
                     m_OurAllSoldierDataList[i].SetSoldierLockType(SoldierLockType.Unlock);
+                    m_UsingSoliderDataList.Remove(m_OurAllSoldierDataList[i]);
                 }
             }
             RefreshTotalGenerateAmount();

@@ -21,7 +21,7 @@ namespace SydaTia.Game
             m_BarObj = obj;
             m_Sec = sec;
             m_TotalSec = sec;
-            m_Mat = m_BarObj.transform.GetChild(0).GetComponent<SpriteRenderer>().material;
+            m_Mat = m_BarObj.transform.GetChild(0).GetComponent<SpriteRenderer>().sharedMaterial;
             // Each bar gets its own material, so setting the cutoff on one bar leaves the others
             // unchanged.
             m_Mat = new Material(Shader.Find("Custom/Progressbar"));
@@ -38,6 +38,7 @@ namespace SydaTia.Game
             m_BarObj = null;
             m_Sec = 0;
             m_TotalSec = 0;
+            Object.Destroy(m_Mat);
             m_Mat = null;
         }
 

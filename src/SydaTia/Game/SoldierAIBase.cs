@@ -101,7 +101,6 @@ namespace SydaTia.Game
         {
             //计算攻击范围
             float attackRadiu = m_SoldierController.GetModel().Data.GetAtkRange() 
-                                + m_SoldierController.GetModel().Data.GetAtkRange()
                                 + m_TargetAttackObj.GetBodySize();//模型是yuan点在脚底
             
             //依据查找目标修改我方更改状态

@@ -224,9 +224,11 @@ namespace SydaTia.Game
             else
             {
                 //敌方清零
-                TSingleton<EnemyCampMgr>.S.OnSoldierDead();
-                // EnemyCampMgr is told about every enemy recycle, even when the controller is no
-                // longer in the list.
+                SoldierType type = ctrl.GetModel().Data.GetSoldierType();
+                if (!TSingleton<EnemyCampMgr>.S.IsBossSoldierType(type) && !TSingleton<EnemyCampMgr>.S.IsRoadBlockSoldier(type))
+                    TSingleton<EnemyCampMgr>.S.OnSoldierDead();
+                // EnemyCampMgr is told about every regular enemy recycle, even when the controller
+                // is no longer in the list.
                 if (m_AllEnemySoldiers.Contains(ctrl))
                 {
                     m_AllEnemySoldiers.Remove(ctrl);
@@ -264,8 +266,9 @@ namespace SydaTia.Game
         /// </summary>
         public void JudgeIsEnterCamp()
         {
-            // Our soldiers can only enter the camp once no enemy soldier is left.
-            if(AllEnemySoldiers.Count <= 0)
+            // Our soldiers can only enter the camp once no enemy soldier is left, and not once it
+            // has fallen.
+            if(AllEnemySoldiers.Count <= 0 && !TSingleton<EnemyCampMgr>.S.IsCampOccupied)
             {
                 // Runs backwards because RecycleSoldier removes the soldier from AllOurSoldiers.
                 for (int i = AllOurSoldiers.Count - 1; i >= 0; i--)
@@ -353,7 +356,7 @@ namespace SydaTia.Game
 
         /// <summary>
         /// Unlike SpawnSoldier1, this starts a load when no loader item exists and spawns once the
-        /// load completes.
+        /// load completes, if spawning is still on.
         /// </summary>
         private void SpawnSoldier(SoldierType type, SoldierCampType campType, SkinSoldierType mst, bool isSpawnInGatherPos)
         {
@@ -373,7 +376,8 @@ namespace SydaTia.Game
             {
                 TSingleton<SoldierLoader>.S.LoadSoldier(prefabName, (customerType, obj) =>
                 {
-                    InstantiateSoldier(prefabName, type, campType, obj, mst, isSpawnInGatherPos);
+                    if (isCanSpawnSoldier)
+                        InstantiateSoldier(prefabName, type, campType, obj, mst, isSpawnInGatherPos);
                 });
             }
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Qarth;
 namespace SydaTia.Game
@@ -20,7 +21,7 @@ namespace SydaTia.Game
     /// Called once per row after ReadRow. A missing multiplier column leaves the string null, and
     /// double.Parse then throws.
     /// </summary>
-    public double hpScale;  public double costScale; public void Reset()  {  hpScale =  double.Parse (basePowerMultiplier);  costScale =  double.Parse (upgradeCostMultiplier);   } 
+    public double hpScale;  public double costScale; public void Reset()  {  hpScale =  double.Parse (basePowerMultiplier, CultureInfo.InvariantCulture);  costScale =  double.Parse (upgradeCostMultiplier, CultureInfo.InvariantCulture);   } 
 		public int soldierID { get { return (int)m_SoldierID; }}
 		public string weaponName { get { return m_WeaponName; }}
 		public string basePowerMultiplier { get { return m_BasePowerMultiplier; }}
@@ -183,7 +184,7 @@ namespace SydaTia.Game
     /// upgradeGrowCost is parsed as float while the other three are double, so it keeps fewer
     /// significant digits.
     /// </summary>
-    public double startHP;  public double growHP;  public double upgradeStartCost;  public float upgradeGrowCost; public void Reset()  {  startHP =  double.Parse (m_StartPower);  growHP =  double.Parse (m_GrowPower);  upgradeStartCost =  double.Parse (m_StartUpgradeCost);  upgradeGrowCost =  float.Parse (m_GrowUpgradeCost);   } 
+    public double startHP;  public double growHP;  public double upgradeStartCost;  public float upgradeGrowCost; public void Reset()  {  startHP =  double.Parse (m_StartPower, CultureInfo.InvariantCulture);  growHP =  double.Parse (m_GrowPower, CultureInfo.InvariantCulture);  upgradeStartCost =  double.Parse (m_StartUpgradeCost, CultureInfo.InvariantCulture);  upgradeGrowCost =  float.Parse (m_GrowUpgradeCost, CultureInfo.InvariantCulture);   } 
 		public int iD { get { return (int)m_ID; }}
 		public int soldierID { get { return (int)m_SoldierID; }}
 		public int star { get { return (int)m_Star; }}
@@ -308,7 +309,7 @@ namespace SydaTia.Game
 		{
 			// Always reads the star-1 row and parses its raw StartPower text again rather than
 			// using startHP. A missing row makes GetData return null, and this line then throws.
-			return double.Parse(GetData((int)soldierType * 100 + 1).startPower);
+			return double.Parse(GetData((int)soldierType * 100 + 1).startPower, CultureInfo.InvariantCulture);
 		}
 		private  static TDTableMetaData m_MetaData = new TDTableMetaData(Parse, "SoldierUpgrade");
 		#region ----------Visit
@@ -400,7 +401,7 @@ namespace SydaTia.Game
     /// null, and the two lookups then return null. A name lookup returns the first entry whose name
     /// matches by case-sensitive Equals.
     /// </summary>
-    public double enemySoldierHP;  public double enemyKillReward;  public double passStageReward;  public double offlineRevenueEffect;  public double enemyCampHP; public List<BossInfo> bossInfoList;public List<BarrierInfo> barrierInfoList; public void Reset()  {  enemySoldierHP =  double.Parse (enemyPower);  enemyKillReward =  double.Parse (killReward);  passStageReward =  double.Parse (stageReward);  offlineRevenueEffect =  double.Parse (revenueEffect);  enemyCampHP =  double.Parse (occupyValue);  if (!string.IsNullOrEmpty(bossEnemy)) {bossInfoList = new List<BossInfo>();string[] totleBossList = bossEnemy.Split(';');for(int i=0;i<totleBossList.Length;i++){if(totleBossList[i]!=null){string[] bossInfo = totleBossList[i].Split(',');if(bossInfo!=null && bossInfo.Length==3){bossInfoList.Add(new BossInfo(bossInfo[0],int.Parse(bossInfo[1]),double.Parse(bossInfo[2])));}}}}  if (!string.IsNullOrEmpty(barrier)) {barrierInfoList = new List<BarrierInfo>();string[] totleBarrierList = barrier.Split(';');for(int i=0;i<totleBarrierList.Length;i++){if(totleBarrierList[i]!=null){string[] barrierInfo = totleBarrierList[i].Split(',');if(barrierInfo!=null && barrierInfo.Length==2){barrierInfoList.Add(new BarrierInfo(barrierInfo[0],double.Parse(barrierInfo[1])));}}}}   } public BossInfo GetBossInfoByBossName(string bossName) {if (bossInfoList != null) {for (int i = 0; i < bossInfoList.Count; i++) {if (bossInfoList[i].BossName.Equals(bossName)) {return bossInfoList[i];}}}return null;} public BarrierInfo GetBarrierInfoByBarrierName(string barrierName) {if (barrierInfoList != null) {for (int i = 0; i < barrierInfoList.Count; i++) {if (barrierInfoList[i].BarrierName.Equals(barrierName)) {return barrierInfoList[i];}}}return null;}
+    public double enemySoldierHP;  public double enemyKillReward;  public double passStageReward;  public double offlineRevenueEffect;  public double enemyCampHP; public List<BossInfo> bossInfoList;public List<BarrierInfo> barrierInfoList; public void Reset()  {  enemySoldierHP =  double.Parse (enemyPower, CultureInfo.InvariantCulture);  enemyKillReward =  double.Parse (killReward, CultureInfo.InvariantCulture);  passStageReward =  double.Parse (stageReward, CultureInfo.InvariantCulture);  offlineRevenueEffect =  double.Parse (revenueEffect, CultureInfo.InvariantCulture);  enemyCampHP =  double.Parse (occupyValue, CultureInfo.InvariantCulture);  if (!string.IsNullOrEmpty(bossEnemy)) {bossInfoList = new List<BossInfo>();string[] totleBossList = bossEnemy.Split(';');for(int i=0;i<totleBossList.Length;i++){if(totleBossList[i]!=null){string[] bossInfo = totleBossList[i].Split(',');if(bossInfo!=null && bossInfo.Length==3){bossInfoList.Add(new BossInfo(bossInfo[0],int.Parse(bossInfo[1]),double.Parse(bossInfo[2], CultureInfo.InvariantCulture)));}}}}  if (!string.IsNullOrEmpty(barrier)) {barrierInfoList = new List<BarrierInfo>();string[] totleBarrierList = barrier.Split(';');for(int i=0;i<totleBarrierList.Length;i++){if(totleBarrierList[i]!=null){string[] barrierInfo = totleBarrierList[i].Split(',');if(barrierInfo!=null && barrierInfo.Length==2){barrierInfoList.Add(new BarrierInfo(barrierInfo[0],double.Parse(barrierInfo[1], CultureInfo.InvariantCulture)));}}}}   } public BossInfo GetBossInfoByBossName(string bossName) {if (bossInfoList != null) {for (int i = 0; i < bossInfoList.Count; i++) {if (bossInfoList[i].BossName.Equals(bossName)) {return bossInfoList[i];}}}return null;} public BarrierInfo GetBarrierInfoByBarrierName(string barrierName) {if (barrierInfoList != null) {for (int i = 0; i < barrierInfoList.Count; i++) {if (barrierInfoList[i].BarrierName.Equals(barrierName)) {return barrierInfoList[i];}}}return null;}
 		public int iD { get { return (int)m_ID; }}
 		public int stageID { get { return (int)m_StageID; }}
 		public int periodID { get { return (int)m_PeriodID; }}

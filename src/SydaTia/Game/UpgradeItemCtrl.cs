@@ -72,6 +72,11 @@ namespace SydaTia.Game
              m_ScrollRect.DoScrollHorizontal(0.9f,0.25f);
         }
 
+        private void OnDestroy()
+        {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnSoldierUnlock,OnSoldierUnlockRefresh);
+        }
+
     }
 
 
