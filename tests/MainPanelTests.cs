@@ -88,13 +88,23 @@ namespace SydaTia.Game.Tests
             Click("m_UpgradeBtn");
             Assert.Equal(SoldierLockType.Using, slugger.GetSoldierLockType());
             Assert.Equal(5, EngineHost.AllObjects.Count(go => go.name == "m_UpgradeBtn" && go.activeInHierarchy));
-
-            // Once the panel is gone, an unlock adds no card to its list.
-            UnityEngine.Object.Destroy(Panel(UIID.MainGamePanel).gameObject);
-            TestGame.Run(0.1f);
-            TSingleton<GameDataMgr>.S.GetSoldierData().OnSoldierUnlocked(SoldierType.Soldier5);
-            Assert.DoesNotContain(EngineHost.AllObjects, go => go.GetComponents<MainPanelUpgradeItem>().Length > 0);
             Assert.Equal(0, EngineHost.ExceptionCount);
+        }
+
+        [Fact]
+        public void AClosedMainPanelAndItsCardsHearNoMoreUnlocks()
+        {
+            TestGame.Start();
+            TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.MainGamePanel);
+            TestGame.Run(0.1f);
+            for (SoldierType type = SoldierType.Soldier2; type <= SoldierType.Soldier4; type++)
+            {
+                TSingleton<GameDataMgr>.S.GetSoldierData().OnSoldierUnlocked(type);
+            }
+            TestGame.Run(0.1f);
+
+            Assert.DoesNotContain(EngineHost.AllObjects, go => go.GetComponents<MainPanelUpgradeItem>().Length > 0);
+            Assert.Null(Panel(UIID.UnlockSoldierPanel));
         }
 
         [Fact]

@@ -238,6 +238,18 @@ namespace SydaTia.Game
             TSingleton<EventSystem>.S.Register(EventID.OnTimeRefresh, HandleEvent);
         }
 
+        protected override void BeforDestroy()
+        {
+            base.BeforDestroy();
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnAddCoinNum, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnFoodRefresh, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnOccupyProgressRefresh, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnShowPopAdUI, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnOpenOccupyPanelCall, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnSoldierUnlock, HandleEvent);
+            TSingleton<EventSystem>.S.UnRegister(EventID.OnTimeRefresh, HandleEvent);
+        }
+
         private void HandleEvent(int key, params object[] param)
         {
             switch (key)
