@@ -12,7 +12,7 @@ namespace SydaTia.Game
     public class AdPopItem : MonoBehaviour
     {
         private Button m_Button;
-        private AdType m_ADTypeName;
+        private AdType m_AdType;
         private int m_Timer=-1;
         private Tweener m_Tweener;
         private object m_Param;
@@ -27,7 +27,7 @@ namespace SydaTia.Game
 
         public void AdPopStart(AdType adType,int Poptime, int adplaceid, object param=null)
         {
-            m_ADTypeName = adType;
+            m_AdType = adType;
             m_placeId = adplaceid;
             m_Param = param;
             // Supply needs a boxed double greater than zero. Other types skip the unboxing because
@@ -56,10 +56,10 @@ namespace SydaTia.Game
                 
                 // Timing out adds 5, the same as declining in the panel.
                 TSingleton<AdTimeControl>.S.AddPositionTime(m_placeId, 5);
-                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdOutOfTime", m_ADTypeName.ToString());
+                TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdOutOfTime", m_AdType.ToString());
             }, Poptime);
 
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdPopOut", m_ADTypeName.ToString());
+            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdPopOut", m_AdType.ToString());
         }
         private void AdPopOver()
         {
@@ -76,13 +76,13 @@ namespace SydaTia.Game
 
         private void OnClickOpenADPopPanel()
         {
-            TSingleton<UIMgrExtend>.S.OpenAdDynamicShowPanel(m_ADTypeName, m_placeId, m_Param);
+            TSingleton<UIMgrExtend>.S.OpenAdDynamicShowPanel(m_AdType, m_placeId, m_Param);
             // Cancelling before AdPopOver keeps the timeout from firing and calling CompleteAdPop
             // a second time.
             TMonoSingleton<Timer>.S.Cancel(m_Timer);
             AdPopOver();
 
-            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdTap", m_ADTypeName.ToString());
+            TMonoSingleton<DataAnalysisMgr>.S.CustomEvent("DynamicAdTap", m_AdType.ToString());
         }
     }
 }

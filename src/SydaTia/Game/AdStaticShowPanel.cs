@@ -111,11 +111,11 @@ namespace SydaTia.Game
 			m_AdLeftTimeText.text = StringHelper.FormatTime((int)leftTime);
 			UpdateSlider(leftTime);
 		}
-		private void UpdateSlider(float timenow)
+		private void UpdateSlider(float leftTime)
 		{
-			// The bar is full at 10800 left. For example, 5400 gives 0.5. Larger values give a
+			// The bar is full at AD_MAX_TIME (10800) left. For example, 5400 gives 0.5. Larger values give a
 			// rate above 1, which the Slider clamps to its range.
-			float rate = timenow / 10800;
+			float rate = leftTime / Define.AD_MAX_TIME;
 			m_FillSlider.value = rate;
 		}
 

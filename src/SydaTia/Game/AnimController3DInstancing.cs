@@ -9,7 +9,7 @@ namespace SydaTia.Game
         /// <summary>
         /// -1 means nothing has played yet, so the first PlayAnim call always starts playback.
         /// </summary>
-        private int m_CurPlayAnimName = -1;
+        private int m_CurAnimId = -1;
         public AnimController3DInstancing(AnimationInstancing.AnimationInstancing instance)
         {
             m_Instance = instance;
@@ -19,9 +19,9 @@ namespace SydaTia.Game
         {
             // Replays only when the clip changes, so calling this every frame does not restart the
             // current clip; the loop flag is ignored.
-            if (m_CurPlayAnimName != anim)
+            if (m_CurAnimId != anim)
             {
-                m_CurPlayAnimName = anim;
+                m_CurAnimId = anim;
                 m_Instance.PlayAnimation(anim);
             }
         }

@@ -139,9 +139,7 @@ namespace SydaTia.Game
 
         public Vector3 GetEnemyDomainSlotPos()
         {
-            int slotIndex = GetEnemyDomainSlotIndex();
-
-            return m_View.GetSlotPos(slotIndex);
+            return m_View.GetSlotPos(GetEnemyDomainSlotIndex());
         }
 
         public Vector3 GetEnemyDomainSlotPosBySoltIndex(int slotIndex)
@@ -170,10 +168,6 @@ namespace SydaTia.Game
             sequence.Append(m_EnemyCamp.DOScale(0.9f, 0.1f));
             sequence.Append(m_EnemyCamp.DOScale(1f, 0.1f));
             sequence.SetLoops(1);
-            sequence.OnComplete(() =>
-            {
-
-            });
         }
 
         /// <summary>

@@ -80,12 +80,12 @@ namespace SydaTia.Game
                     
                     // Shifts the root back one section (12 units) so the second loaded section,
                     // the current wave, sits at the origin.
-                    TMonoSingleton<GameplayMgr>.S.EntityRoot.position = new Vector3(0, 0, -12);
+                    TMonoSingleton<GameplayMgr>.S.EntityRoot.position = new Vector3(0, 0, -Define.BATTLE_FIELD_SIZE);
                 }
                 else if (period > 1 )
                 {
                     firstPeriod = period - 1;   //当不是第一个的时候，从前一个开始预加载    
-                    TMonoSingleton<GameplayMgr>.S.EntityRoot.position = new Vector3(0, 0, -12);
+                    TMonoSingleton<GameplayMgr>.S.EntityRoot.position = new Vector3(0, 0, -Define.BATTLE_FIELD_SIZE);
                 }
                 else
                 {
@@ -103,8 +103,8 @@ namespace SydaTia.Game
                 for (int i = 0; i < periodCount; i++)
                 {
                     // Each section is placed 12 units further along z than the one before.
-                    int periodIndex = (firstPeriod) + i;
-                    Vector3 initPos = new Vector3(0, 0, 12 * i);
+                    int periodIndex = firstPeriod + i;
+                    Vector3 initPos = new Vector3(0, 0, Define.BATTLE_FIELD_SIZE * i);
                     LoadBattleField(level, periodIndex, initPos, OnPreloadDone);
                 }
 

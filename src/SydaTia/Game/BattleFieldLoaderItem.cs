@@ -72,7 +72,7 @@ namespace SydaTia.Game
 
             if (m_SlotIndex != battleFieldController.GetEnemyDomainSlotIndex())
             {
-                m_LoadHandler.Result.GetComponentInChildren<MeshRenderer>().sharedMaterial = Resources.Load("GameObj/BuildingMat/BuildingMat2") as Material;
+                m_LoadHandler.Result.GetComponentInChildren<MeshRenderer>().sharedMaterial = Resources.Load(Define.BUILDING_MAT) as Material;
             }
             else
             {
@@ -81,7 +81,7 @@ namespace SydaTia.Game
                 // camp's material.
                 if (m_Period < period)
                 {
-                    m_LoadHandler.Result.GetComponentInChildren<MeshRenderer>().sharedMaterial = Resources.Load("GameObj/BuildingMat/OurCamp") as Material;
+                    m_LoadHandler.Result.GetComponentInChildren<MeshRenderer>().sharedMaterial = Resources.Load(Define.OUR_CAMP_MAT) as Material;
                 }
             }
 

@@ -238,9 +238,9 @@ namespace SydaTia.Game
                 int loadCount = 2;
                 for(int i = 0; i < loadCount; i++)
                 {
-                    int period2 = i + 1;
-                    Vector3 localPos2 = new Vector3(0, 0, 12f * i);
-                    TSingleton<BattleFieldLoader>.S.LoadBattleField(TSingleton<GameDataMgr>.S.GetStageData().GetCurLevel(), period2, localPos2, null);
+                    int newPeriod = i + 1;
+                    Vector3 localPos = new Vector3(0, 0, Define.BATTLE_FIELD_SIZE * i);
+                    TSingleton<BattleFieldLoader>.S.LoadBattleField(TSingleton<GameDataMgr>.S.GetStageData().GetCurLevel(), newPeriod, localPos, null);
                     // Relies on the loader having already registered the period-1 map as current
                     // by this point.
                     m_CurBattleFieldController.ShowFirstRoad();
@@ -260,7 +260,7 @@ namespace SydaTia.Game
                 if (enemyCamp != null)
                 {
                     enemyCamp.GetComponentInChildren<MeshRenderer>().sharedMaterial =
-                        Resources.Load<Material>("GameObj/BuildingMat/OurCamp");
+                        Resources.Load<Material>(Define.OUR_CAMP_MAT);
                 }
             }
             
@@ -277,12 +277,12 @@ namespace SydaTia.Game
             {
                 // Each period sits 12 units further along z than the one before. For example, a
                 // newest map at z = 24 gets its successor at z = 36.
-                Vector3 localPos = lastBattleField.View.transform.localPosition + new Vector3(0,0,12f);
+                Vector3 localPos = lastBattleField.View.transform.localPosition + new Vector3(0,0,Define.BATTLE_FIELD_SIZE);
                 TSingleton<BattleFieldLoader>.S.LoadBattleField(levelIndex, periodIndex + 1, localPos, null);
             }
 
             // 战场图向后移动
-            TMonoSingleton<GameplayMgr>.S.EntityRoot.DOMoveZ(-12f,1).SetRelative(true).OnComplete(()=> 
+            TMonoSingleton<GameplayMgr>.S.EntityRoot.DOMoveZ(-Define.BATTLE_FIELD_SIZE,1).SetRelative(true).OnComplete(()=> 
             {
                 // The period advances only after the scroll finishes. Until then, listeners still
                 // see the old stage.

@@ -14,9 +14,7 @@ namespace SydaTia.Game
                 // later access tries the load again.
                 if (m_EnemyNormalMat == null)
                 {
-                    // These paths repeat MAT_ENEMY_NORMAL, MAT_OUR_NORMAL, MAT_OUR_REINFORCEMENTS
-                    // and MAT_HELMET in Define; change both places together.
-                    m_EnemyNormalMat = Resources.Load("GameObj/SoldierMat/EnemySoldierMat") as Material;
+                    m_EnemyNormalMat = Resources.Load(Define.MAT_ENEMY_NORMAL) as Material;
                 }
                 return m_EnemyNormalMat;
             }
@@ -27,7 +25,7 @@ namespace SydaTia.Game
             get {
                 if (m_OurNormalMat == null)
                 {
-                    m_OurNormalMat = Resources.Load("GameObj/SoldierMat/OurSoldierMat") as Material;
+                    m_OurNormalMat = Resources.Load(Define.MAT_OUR_NORMAL) as Material;
                 }
                 return m_OurNormalMat;
             }
@@ -38,7 +36,7 @@ namespace SydaTia.Game
             get {
                 if (m_ReinforcementsMat == null)
                 {
-                    m_ReinforcementsMat = Resources.Load("GameObj/SoldierMat/ReinforcementsMat") as Material;
+                    m_ReinforcementsMat = Resources.Load(Define.MAT_OUR_REINFORCEMENTS) as Material;
                 }
                 return m_ReinforcementsMat;
             }
@@ -51,7 +49,7 @@ namespace SydaTia.Game
             {
                 if (m_HelmetMat == null)
                 {
-                    m_HelmetMat = Resources.Load("GameObj/HelmetMat/HelmetMat") as Material;
+                    m_HelmetMat = Resources.Load(Define.MAT_HELMET) as Material;
                 }
                 return m_HelmetMat;
             }

@@ -232,7 +232,7 @@ namespace SydaTia.Game
         public const string OUR_MAT = "GameObj/SoldierMat/OurSoldierAniInstacingMat";
 
         /// <summary>
-        /// BlackBox hard-codes these same paths for its cached materials.
+        /// BlackBox loads its cached materials from these paths.
         /// </summary>
         public const string MAT_ENEMY_NORMAL = "GameObj/SoldierMat/EnemySoldierMat";
         public const string MAT_OUR_NORMAL = "GameObj/SoldierMat/OurSoldierMat";

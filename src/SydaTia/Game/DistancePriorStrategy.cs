@@ -47,7 +47,7 @@ namespace SydaTia.Game
             // Squared distance, not distance.
             minDis = curMinDis;
             // Assumes every collider on the target layer carries a SoldierViewBase.
-            return curTarget.GetComponent<SoldierViewBase>().GetSelfIAttackableObj(); ;
+            return curTarget.GetComponent<SoldierViewBase>().GetSelfIAttackableObj();
 
         }
     }
