@@ -108,14 +108,14 @@ namespace SydaTia.Game
 
 		void InitPreloadList()
 		{
-			m_PreloadEffectList.Add("Par_CubeBreak-blue Variant");
-			m_PreloadEffectList.Add("EffectEnemySoldierSpawnPos");
-			m_PreloadEffectList.Add("EffectOurSoldierSpawnPos");
-			m_PreloadEffectList.Add("SpawnSoldierEffect");
-			m_PreloadEffectList.Add("GiantManAttackEffect");
-			m_PreloadEffectList.Add("GiantManDieEffect");
-			m_PreloadEffectList.Add("RoadBlockDieEffect");
-			m_PreloadEffectList.Add("BossDieEffect");
+			m_PreloadEffectList.Add(Define.EFFECT_OUR_SOLDIER_DIE);
+			m_PreloadEffectList.Add(Define.EFFECT_ENEMY_SPAWN_POS);
+			m_PreloadEffectList.Add(Define.EFFECT_OUR_SPAWN_POS);
+			m_PreloadEffectList.Add(Define.EFFECT_SPAWN_OUR_SOLDIER);
+			m_PreloadEffectList.Add(Define.EFFECT_OUR_GIANT_ATTACK);
+			m_PreloadEffectList.Add(Define.EFFECT_GIANT_MAN_DIE);
+			m_PreloadEffectList.Add(Define.EFFECT_ROAD_BLOCK_DIE);
+			m_PreloadEffectList.Add(Define.EFFECT_BOSS_DIE);
 		}
 
 		// 获取特效加载条目

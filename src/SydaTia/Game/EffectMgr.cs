@@ -11,7 +11,7 @@ namespace SydaTia.Game{
 	/// </summary>
 	public class EffectMgr : TSingleton<EffectMgr>, IMgr
 	{
-		private List<GameObject> m_OurDieEffectList = new List<GameObject>();
+		private List<GameObject> m_DieEffectList = new List<GameObject>();
 		private List<GameObject> m_EnemyDieEffectList = new List<GameObject>();
 		public void Init()
 		{
@@ -24,10 +24,10 @@ namespace SydaTia.Game{
 
 		public void SpawnSoldierKilledEffect(SoldierType st, SoldierCampType campType, Vector3 pos)
 		{
-			// Our death effects are skipped while four or more are alive. Loads still in flight
-			// are not counted yet.
-			if(m_OurDieEffectList.Count > 3) return;
-			SpawnSoldierEffect(st, campType, pos);
+			// Death effects of either camp are skipped while four or more are alive. Loads still in
+			// flight are not counted yet.
+			if(m_DieEffectList.Count > 3) return;
+			SpawnSoldierDieEffect(st, campType, pos);
 		}
 		
 		/// <summary>
@@ -35,24 +35,24 @@ namespace SydaTia.Game{
 		/// </summary>
 		public void SpawnSoldierKillEffectDontReturn(SoldierType st, SoldierCampType campType, Vector3 pos)
 		{
-			SpawnSoldierEffect(st, campType, pos);
+			SpawnSoldierDieEffect(st, campType, pos);
 		}
 
 		
-		private void SpawnSoldierEffect(SoldierType st, SoldierCampType campType, Vector3 pos)
+		private void SpawnSoldierDieEffect(SoldierType st, SoldierCampType campType, Vector3 pos)
 		{
-			string effectName = GetSoldierAttackEffectPrefabNameBySoldierType(st, campType);
+			string effectName = GetSoldierDieEffectPrefabNameBySoldierType(st, campType);
 			// The effect is counted as live when shown. After 2 seconds it is removed from the
 			// list just before it is recycled.
 			SpawnEffect(effectName, pos, (obj) =>
 			{
-				if(!m_OurDieEffectList.Contains(obj))
-					m_OurDieEffectList.Add(obj);
+				if(!m_DieEffectList.Contains(obj))
+					m_DieEffectList.Add(obj);
 				//Effect 生命周期2秒
 				(TMonoSingleton<GameplayMgr>.S.Mono).CallWithDelay(() =>
 				{
-					if(m_OurDieEffectList.Contains(obj))
-						m_OurDieEffectList.Remove(obj);
+					if(m_DieEffectList.Contains(obj))
+						m_DieEffectList.Remove(obj);
 					RecycleEffect(obj);
 				}, 2f);
 			});
@@ -60,10 +60,9 @@ namespace SydaTia.Game{
 
 		public void SpawnEnemySoldierKilledEffect(Vector3 pos)
 		{
-			// Enemy death effects use their own list and the same cap of four live effects.
+			// This method keeps its own list, with the same cap of four live effects.
 			if(m_EnemyDieEffectList.Count > 3) return;
-			string effectName = "Par_CubeBreak-red Variant";
-			SpawnEffect(effectName, pos, (obj) =>
+			SpawnEffect(Define.EFFECT_ENEMY_SOLDIER_DIE, pos, (obj) =>
 			{
 				if(!m_EnemyDieEffectList.Contains(obj))
 					m_EnemyDieEffectList.Add(obj);
@@ -79,31 +78,31 @@ namespace SydaTia.Game{
 		
 		
 		// 根据兵种类型判断前缀
-		private string GetSoldierAttackEffectPrefabNameBySoldierType(SoldierType st, SoldierCampType campType)
+		private string GetSoldierDieEffectPrefabNameBySoldierType(SoldierType st, SoldierCampType campType)
 		{
 			if (campType == SoldierCampType.Ours)
 			{
 				if (st == SoldierType.GiantMan)
 				{
-					return "GiantManDieEffect";
+					return Define.EFFECT_GIANT_MAN_DIE;
 				}
 				else
 				{
-					return "Par_CubeBreak-blue Variant";
+					return Define.EFFECT_OUR_SOLDIER_DIE;
 				}
 			}
 			else
 			{
 				if (TSingleton<EnemyCampMgr>.S.IsRoadBlockSoldier(st))
 				{
-					return "RoadBlockDieEffect";
+					return Define.EFFECT_ROAD_BLOCK_DIE;
 				}else if (TSingleton<EnemyCampMgr>.S.IsBossSoldierType(st))
 				{
-					return "BossDieEffect";
+					return Define.EFFECT_BOSS_DIE;
 				}
 				else
 				{
-					return "Par_CubeBreak-red Variant";
+					return Define.EFFECT_ENEMY_SOLDIER_DIE;
 				}
 				
 			}
@@ -113,12 +112,12 @@ namespace SydaTia.Game{
 		public void SpawnSoldierEffectByCampType(SoldierCampType campType, Vector3 pos)
 		{
 			// The spawn effect lives 1 second.
-			SpawnEffect("SpawnSoldierEffect", pos, (obj) =>
+			SpawnEffect(Define.EFFECT_SPAWN_OUR_SOLDIER, pos, (obj) =>
 			{
 				(TMonoSingleton<GameplayMgr>.S.Mono).CallWithDelay(() =>
 				{
-					if(m_OurDieEffectList.Contains(obj))
-						m_OurDieEffectList.Remove(obj);
+					if(m_DieEffectList.Contains(obj))
+						m_DieEffectList.Remove(obj);
 					RecycleEffect(obj);
 				}, 1f);
 			});
@@ -136,7 +135,7 @@ namespace SydaTia.Game{
 		public void SpawnSoldierEnterEnmeyDomainEffect(Vector3 pos)
 		{
 			// Lives 1 second and is not counted in either list.
-			SpawnEffect("EffectEnemySoldierSpawnPos", pos, (obj) =>
+			SpawnEffect(Define.EFFECT_ENEMY_SPAWN_POS, pos, (obj) =>
 			{
 				(TMonoSingleton<GameplayMgr>.S.Mono).CallWithDelay(() =>
 				{

@@ -55,11 +55,6 @@ namespace SydaTia.Game
 
         protected override void RefreshSoldierState()
         {
-            float atkRange = m_SoldierController.GetModel().Data.GetAtkRange();
-                
-            float atkTargetBodySize = m_SoldierController.GetModel().Data.GetAtkRange();
-            
-            float bodySize = m_TargetAttackObj.GetBodySize();
             // minDis is a squared distance, so it is compared against checkRadiu squared (9).
             if (minDis <= checkRadiu*checkRadiu)
             {
@@ -70,9 +65,7 @@ namespace SydaTia.Game
                 isOutDoor = false;
                 isRuning = false;
 
-                var view = m_SoldierController.GetView();
- 
-                view.transform.LookAtXZ(m_TargetAttackObj.GetPosition());
+                m_SoldierController.GetView().transform.LookAtXZ(m_TargetAttackObj.GetPosition());
                 // 导航速度调整
                 m_SoldierController.GetNavAgent().SetMoveSpeed(m_SoldierController.GetModel().GetRushSpeed());
                 // 切换状态

@@ -60,7 +60,6 @@ namespace SydaTia.Game
             SetSpawnPosEffect();
         }
 
-        private float m_Timet;
         /// <summary>
         /// Counts road-block soldiers placed this camp. The first goes to block 1 and every later
         /// one to block 2. It is reset on capture.
@@ -213,7 +212,7 @@ namespace SydaTia.Game
                 TSingleton<EffectMgr>.S.SpawnSoldierEnterEnmeyDomainEffect(
                     new Vector3(SoldierHousePos.x, 0.2f, SoldierHousePos.z));
             }
-            TMonoSingleton<AudioMgr>.S.PlaySound("EnterBuilding");
+            TMonoSingleton<AudioMgr>.S.PlaySound(Define.OUR_SOLDIER_ENTER_BUILDING_SOUND);
             
             m_EnemyCampCurHP -= atkValue;
             if (m_EnemyCampCurHP < 0)
@@ -267,14 +266,14 @@ namespace SydaTia.Game
         /// </summary>
         public float GetOccupiedProgress()
         {
-            return (float) ((this.m_EnemyCampTotalHP - this.m_EnemyCampCurHP) / this.m_EnemyCampTotalHP);
+            return (float) ((m_EnemyCampTotalHP - m_EnemyCampCurHP) / m_EnemyCampTotalHP);
         }
 
         public TDStage GetMyStageNow
         {
             get
             {
-                return this.m_StageData;
+                return m_StageData;
             }
         }
 
@@ -339,14 +338,14 @@ namespace SydaTia.Game
         {
             List<BossInfo> bossInfoList = null;
             
-            List<SoldierInfoForCatchStruct> SelectBossInfoForCatchList = TSingleton<GameDataMgr>.S.GetGameData().BossInfoList;
-            if(SelectBossInfoForCatchList!=null&&SelectBossInfoForCatchList.Count>0)
+            List<SoldierInfoForCatchStruct> savedBossInfoList = TSingleton<GameDataMgr>.S.GetGameData().BossInfoList;
+            if(savedBossInfoList!=null&&savedBossInfoList.Count>0)
             {
                 bossInfoList = new List<BossInfo>();
-                for (int i = 0; i < SelectBossInfoForCatchList.Count; i++)
+                for (int i = 0; i < savedBossInfoList.Count; i++)
                 {
 
-                    bossInfoList.Add(new BossInfo(SelectBossInfoForCatchList[i].st.ToString(), 1, SelectBossInfoForCatchList[i].hp));
+                    bossInfoList.Add(new BossInfo(savedBossInfoList[i].st.ToString(), 1, savedBossInfoList[i].hp));
                    
                 }
                 Debug.Log("使用保存的boss数据");
@@ -360,7 +359,7 @@ namespace SydaTia.Game
             
             if (bossInfoList != null && bossInfoList.Count > 0)
             {
-                List<SoldierInfoForCatchStruct> SelectBossInfoForCatchList2 = new List<SoldierInfoForCatchStruct>();
+                List<SoldierInfoForCatchStruct> bossInfoToSave = new List<SoldierInfoForCatchStruct>();
                 for (int i = 0; i < bossInfoList.Count; i++)
                 {
                     if (bossInfoList[i] != null)
@@ -377,18 +376,18 @@ namespace SydaTia.Game
                                 if (bossSoldierController != null)
                                 {
                                     ((SoldierControllerBase)bossSoldierController).ModifyHp(bossInfoList[i].BossHP);
-                                    SelectBossInfoForCatchList2.Add(new SoldierInfoForCatchStruct(type, SoldierCampType.Enemies, bossSoldierController.GetModel().GetCurrentHP(), bossSoldierController.GetView().GetInstanceID()));
+                                    bossInfoToSave.Add(new SoldierInfoForCatchStruct(type, SoldierCampType.Enemies, bossSoldierController.GetModel().GetCurrentHP(), bossSoldierController.GetView().GetInstanceID()));
                                 }
                             }
                             else
                             {
-                                SelectBossInfoForCatchList2.Add(new SoldierInfoForCatchStruct(SoldierType.EnemyBoss1, SoldierCampType.Enemies, 0, i));
+                                bossInfoToSave.Add(new SoldierInfoForCatchStruct(SoldierType.EnemyBoss1, SoldierCampType.Enemies, 0, i));
                             }
                         }
                     }
 
                 }
-                TSingleton<GameDataMgr>.S.GetGameData().AddBossInfo(SelectBossInfoForCatchList2);
+                TSingleton<GameDataMgr>.S.GetGameData().AddBossInfo(bossInfoToSave);
 
                 TMonoSingleton<Timer>.S.Post2Scale(x =>
                 {
@@ -404,13 +403,13 @@ namespace SydaTia.Game
         private void SpawnRoadBlockSoldier()
         {
             List<BarrierInfo> barrierInfoList = null;
-            List<SoldierInfoForCatchStruct> SelectBarrierInfoForCatchList = TSingleton<GameDataMgr>.S.GetGameData().RoadBlockInfoList;
-            if (SelectBarrierInfoForCatchList!=null&& SelectBarrierInfoForCatchList.Count>0)
+            List<SoldierInfoForCatchStruct> savedBarrierInfoList = TSingleton<GameDataMgr>.S.GetGameData().RoadBlockInfoList;
+            if (savedBarrierInfoList!=null&& savedBarrierInfoList.Count>0)
             {
                 barrierInfoList = new List<BarrierInfo>();
-                for (int i = 0; i < SelectBarrierInfoForCatchList.Count; i++)
+                for (int i = 0; i < savedBarrierInfoList.Count; i++)
                 {
-                    barrierInfoList.Add(new BarrierInfo(SelectBarrierInfoForCatchList[i].st.ToString(), SelectBarrierInfoForCatchList[i].hp));
+                    barrierInfoList.Add(new BarrierInfo(savedBarrierInfoList[i].st.ToString(), savedBarrierInfoList[i].hp));
                     
                 }
                     Debug.Log("使用保存的路障数据");
@@ -422,7 +421,7 @@ namespace SydaTia.Game
             }
             if (barrierInfoList != null && barrierInfoList.Count > 0)
             {
-                List<SoldierInfoForCatchStruct> SelectBarrierInfoForCatchList2 = new List<SoldierInfoForCatchStruct>();
+                List<SoldierInfoForCatchStruct> barrierInfoToSave = new List<SoldierInfoForCatchStruct>();
 
                 for (int i =0; i < barrierInfoList.Count;i++)
                 {
@@ -437,7 +436,7 @@ namespace SydaTia.Game
                             if (roadBlockSoldierController != null)
                             {
                                 ((SoldierControllerBase)roadBlockSoldierController).ModifyHp(barrierInfoList[i].BarrierHP);
-                                SelectBarrierInfoForCatchList2.Add(new SoldierInfoForCatchStruct(type, SoldierCampType.Enemies, roadBlockSoldierController.GetModel().GetCurrentHP(), roadBlockSoldierController.GetView().GetInstanceID()));
+                                barrierInfoToSave.Add(new SoldierInfoForCatchStruct(type, SoldierCampType.Enemies, roadBlockSoldierController.GetModel().GetCurrentHP(), roadBlockSoldierController.GetView().GetInstanceID()));
                             }
                             
                         }
@@ -445,7 +444,7 @@ namespace SydaTia.Game
                         {
                             // A fallen block keeps its place, so the next one stands at its own.
                             roadBlockSoldierCount++;
-                            SelectBarrierInfoForCatchList2.Add(new SoldierInfoForCatchStruct(SoldierType.RoadBlock1EnemySoldier, SoldierCampType.Enemies, 0, i));
+                            barrierInfoToSave.Add(new SoldierInfoForCatchStruct(SoldierType.RoadBlock1EnemySoldier, SoldierCampType.Enemies, 0, i));
                         }
                     }
                 }
@@ -454,18 +453,18 @@ namespace SydaTia.Game
                     TSingleton<EventSystem>.S.Send((int)EventID.OnRoadBlockSpwn);
                 }, 0.5f);
 
-                TSingleton<GameDataMgr>.S.GetGameData().AddRoadBlockInfo(SelectBarrierInfoForCatchList2);
+                TSingleton<GameDataMgr>.S.GetGameData().AddRoadBlockInfo(barrierInfoToSave);
             }
         }
 
-        public bool IsBossSoldierType(SoldierType m_SoldierType)
+        public bool IsBossSoldierType(SoldierType st)
         {
-            if (m_SoldierType == SoldierType.EnemyBoss1
-                || m_SoldierType == SoldierType.EnemyBoss2
-                || m_SoldierType == SoldierType.EnemyBoss3
-                || m_SoldierType == SoldierType.EnemyBoss4
-                || m_SoldierType == SoldierType.EnemyBoss5
-                || m_SoldierType == SoldierType.EnemyBoss6)
+            if (st == SoldierType.EnemyBoss1
+                || st == SoldierType.EnemyBoss2
+                || st == SoldierType.EnemyBoss3
+                || st == SoldierType.EnemyBoss4
+                || st == SoldierType.EnemyBoss5
+                || st == SoldierType.EnemyBoss6)
             {
                 return true;
             }
@@ -499,8 +498,7 @@ namespace SydaTia.Game
             m_SoldierMaxCount = m_StageData.enemyMax;
            
             m_SpawnSoldierInterval = m_StageData.enemyGenerateInterval;
-            // The table value is truncated to an int, so 2.9 becomes 2.
-            m_SpawnSoliderCount = (int)m_StageData.enemyGenerateAmount;
+            m_SpawnSoliderCount = m_StageData.enemyGenerateAmount;
 
             m_OccupyReward = m_StageData.passStageReward;
             m_OfflineRevenueEffect = m_StageData.offlineRevenueEffect;

@@ -81,8 +81,7 @@ namespace SydaTia.Game
         {
             // A freshly built wrapper is returned only when it is added. Otherwise the caller gets
             // null.
-            EnemySoldierDataWrapper newEnemySoldierData = null;
-            newEnemySoldierData = new EnemySoldierDataWrapper(soldierType);
+            EnemySoldierDataWrapper newEnemySoldierData = new EnemySoldierDataWrapper(soldierType);
 
             if (newEnemySoldierData != null && !m_EnemySoldierDataList.Contains(newEnemySoldierData))
             {

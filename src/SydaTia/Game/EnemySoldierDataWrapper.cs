@@ -57,7 +57,7 @@ namespace SydaTia.Game
                 // Ordinary enemies all share one HP per stage.
                 m_SoldierProperty.hp = stageData.enemySoldierHP;
             }
-            m_SoldierProperty.atkRange = 0.5f;
+            m_SoldierProperty.atkRange = Define.ATTACK_RANGE;
             m_SoldierProperty.moveSpeed = 1.0f;
             m_SoldierProperty.upgradeCost = 0;
 

@@ -45,7 +45,7 @@ namespace SydaTia.Game
         {
             // After one successful fire, later refreshes are ignored; Stop does not reset
             // m_IsStart, so this instance fires at most once.
-            if (m_IsStart == true)
+            if (m_IsStart)
             {
                 return;
             }

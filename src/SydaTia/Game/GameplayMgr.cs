@@ -142,7 +142,6 @@ namespace SydaTia.Game
                     m_IsGameStart = true;
                     TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.LogoPanel);
                     TMonoSingleton<UIMgr>.S.OpenPanel(UIID.MainGamePanel);
-                    TMonoSingleton<UIMgr>.S.OpenPanel(UIID.MainGamePanel);
                     TSingleton<WorldMgr>.S.Init();
                     TSingleton<AdTimeControl>.S.StartPopAd();
                     TSingleton<EventSystem>.S.Send(EventID.GuideEventTrigger, 1);

@@ -6,15 +6,14 @@ namespace SydaTia.Game
     public class GoldCatShitRewardHandler : RewardHandlerBase<int>
     {
         /// <summary>
-        /// Pays the reward into the diamond balance, not coins. The value is cast to int first, so
-        /// any fraction is dropped.
+        /// Pays the reward into the diamond balance, not coins.
         /// </summary>
         public override void OnRewardClaimed()
         {
             base.OnRewardClaimed();
 
             // The base claim step runs first, then the diamond count is added.
-            TSingleton<GameDataMgr>.S.GetPlayerInfoData().AddDiamondNum((int)m_Value);
+            TSingleton<GameDataMgr>.S.GetPlayerInfoData().AddDiamondNum(m_Value);
         }
     }
 }

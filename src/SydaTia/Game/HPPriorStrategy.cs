@@ -7,8 +7,6 @@ namespace SydaTia.Game
     {
         public override IAttackableObj FindTarget(Vector3 pos, SoldierCampType campType, float checkRadiu, float atkRadiu, out float minDis)
         {
-            List<ISoldierController> targetsList = new List<ISoldierController>();
-
             // Always returns no target, with minDis 20.
             minDis = 20.0f;
 
