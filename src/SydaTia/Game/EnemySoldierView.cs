@@ -8,9 +8,9 @@ namespace SydaTia.Game
         /// Every enemy skin type ends on the same normal material. If that material is null, the
         /// base skin is left as it is.
         /// </summary>
-        public override void ChangeSoldierSkin(SkinSoldierType mst)
+        public override void ChangeSoldierSkin(SkinSoldierType skinType)
         {
-            base.ChangeSoldierSkin(mst);
+            base.ChangeSoldierSkin(skinType);
             if (m_Skin != null)
             {
                 Material mat = BlackBox.EnemyNormalMat;

@@ -9,7 +9,7 @@ namespace SydaTia.Game
     /// </summary>
     public interface ISoldierFactory
     {
-        ISoldierController CreateSoldier(SoldierType type, SoldierCampType campType, SoldierViewBase view, SkinSoldierType mst);
+        ISoldierController CreateSoldier(SoldierType type, SoldierCampType campType, SoldierViewBase view, SkinSoldierType skinType);
         IAnimateController CreateAnimateController();
         INavAgent CreateNavAgent(SoldierCampType cameType);
         ISoldierAI CreateAI(SoldierType type, SoldierCampType campType);

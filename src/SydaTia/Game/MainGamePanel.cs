@@ -125,7 +125,7 @@ namespace SydaTia.Game
         private Tweener m_Tweener = null;
 
         private bool m_UIIsShow = true;
-        private int index = 0;
+        private int m_CameraViewIndex = 0;
         public List<CameraViewInfo> cameraInfoList;
 
         private PersistentlyAdEffectHandler m_DoubleInCome;
@@ -319,9 +319,7 @@ namespace SydaTia.Game
 
         void OnFoodRefresh()
         {
-            // Only the current food value is shown; the max value is passed to the format but has
-            // no placeholder.
-            m_SummonText.text = string.Format("{0}", TSingleton<OurCampMgr>.S.GetFoodCurrentValue, TSingleton<OurCampMgr>.S.GetFoodMaxValue);
+            m_SummonText.text = string.Format("{0}", TSingleton<OurCampMgr>.S.GetFoodCurrentValue);
             // Gives a 0..1 fill; if the max value is zero the division yields NaN or infinity.
             m_FoodPercentFill.fillAmount = TSingleton<OurCampMgr>.S.GetFoodCurrentValue / TSingleton<OurCampMgr>.S.GetFoodMaxValue;
             if (TSingleton<OurCampMgr>.S.GetFoodCurrentValue <= 0f)
@@ -429,15 +427,15 @@ namespace SydaTia.Game
             {
                 if (cameraInfoList != null)
                 {
-                    Camera.main.transform.localPosition = cameraInfoList[index].pos;
-                    Camera.main.transform.localRotation =  Quaternion.Euler(cameraInfoList[index].rot);
-                    Camera.main.fieldOfView = cameraInfoList[index].fieldOfView;
+                    Camera.main.transform.localPosition = cameraInfoList[m_CameraViewIndex].pos;
+                    Camera.main.transform.localRotation =  Quaternion.Euler(cameraInfoList[m_CameraViewIndex].rot);
+                    Camera.main.fieldOfView = cameraInfoList[m_CameraViewIndex].fieldOfView;
 
                     // Wraps to 0 after the last view so the views repeat in order.
-                    index++;
-                    if (index >= cameraInfoList.Count)
+                    m_CameraViewIndex++;
+                    if (m_CameraViewIndex >= cameraInfoList.Count)
                     {
-                        index = 0;
+                        m_CameraViewIndex = 0;
                     }
                 }
             }
@@ -635,7 +633,7 @@ namespace SydaTia.Game
             TSingleton<UIMgrExtend>.S.OpenAdStaticShowPanel(AdType.AutoDoubleSummon);
         }
 
-        public Image GetImage
+        public Image MoneyImage
         {
             get { return m_MoneyImg; }
         }

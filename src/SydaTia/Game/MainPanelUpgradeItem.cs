@@ -53,7 +53,7 @@ namespace SydaTia.Game
         private string m_NameTextStr;
         private string m_btnTextStr = "";
 
-        private enum m_UpGradeItemState
+        private enum UpgradeItemState
         {
             None = 0,
             Lock,
@@ -73,7 +73,7 @@ namespace SydaTia.Game
 
         private int m_id;
 
-        private m_UpGradeItemState m_UpgradeState;
+        private UpgradeItemState m_UpgradeState;
 
         private ResLoader m_Loader;
 
@@ -81,7 +81,7 @@ namespace SydaTia.Game
         {
             // Resetting to None guarantees CheckMyState sees a change on the first UpdateMyUI and
             // runs StateChangeUpdate.
-            m_UpgradeState = m_UpGradeItemState.None;
+            m_UpgradeState = UpgradeItemState.None;
             m_id = ItemId;
             m_SoldierInfo = ourSoldierDataWrapper;
             m_SoldierType = ourSoldierDataWrapper.GetSoldierType();
@@ -93,9 +93,8 @@ namespace SydaTia.Game
             // shows as full, so level 20 gives 10 and level 23 gives 3.
             var level = m_SoldierInfo.GetLevel() % 10 == 0 ? 10 : m_SoldierInfo.GetLevel() % 10;
 
-            // level is already 1..10 here, so the % 11 leaves it unchanged; the fill runs 0.1 to
-            // 1.0.
-            m_StarFillImg.fillAmount = (level % 11) / 10f;
+            // The fill runs 0.1 to 1.0.
+            m_StarFillImg.fillAmount = level / 10f;
 
             // Runs before the icon is assigned; the lock image copies the icon sprite afterwards,
             // so keep this order.
@@ -167,7 +166,7 @@ namespace SydaTia.Game
         {
             // Only an equipped unit shows a price, checks affordability and redraws stars and fill
             // on every refresh.
-            if (m_UpgradeState == m_UpGradeItemState.Using)
+            if (m_UpgradeState == UpgradeItemState.Using)
             {
                 m_btnTextStr = StringHelper.MinifyFormat(m_UpPrice);
                 OnMoneyRefresh(0);
@@ -177,7 +176,7 @@ namespace SydaTia.Game
 
                 var level = m_SoldierInfo.GetLevel() % 10 == 0 ? 10 : m_SoldierInfo.GetLevel() % 10;
 
-                m_StarFillImg.fillAmount = (level % 11) / 10f;
+                m_StarFillImg.fillAmount = level / 10f;
 
 
             }
@@ -190,7 +189,7 @@ namespace SydaTia.Game
 
         private void OnMoneyRefresh(int key, params object[] param)
         {
-            if (m_UpgradeState == m_UpGradeItemState.Using)
+            if (m_UpgradeState == UpgradeItemState.Using)
             {
                 // Price above the coin balance greys the button; otherwise it turns green and the
                 // upgrade guide may start.
@@ -245,7 +244,7 @@ namespace SydaTia.Game
 
             switch (m_UpgradeState)
             {
-                case m_UpGradeItemState.Lock:
+                case UpgradeItemState.Lock:
                     {
                         // Enabling then disabling forces LastButtonState to flip, so the grey
                         // sprite is applied even when the cache already read false.
@@ -261,7 +260,7 @@ namespace SydaTia.Game
                         break;
                     }
 
-                case m_UpGradeItemState.Unlock:
+                case UpgradeItemState.Unlock:
                     {
                         SetButton(m_UpgradeBtn, true);
                         // Set after SetButton so the blue sprite replaces the green one SetButton
@@ -276,7 +275,7 @@ namespace SydaTia.Game
 
                         break;
                     }
-                case m_UpGradeItemState.Using:
+                case UpgradeItemState.Using:
                     {
                         SetButton(m_UpgradeBtn, true);
                         m_UpgradeBtn.image.sprite = UIMgrExtend.S.FindSprite(m_Loader, "MainGamePanelSpritesData", "UpgradeBtnGreen");
@@ -293,7 +292,7 @@ namespace SydaTia.Game
 
                         break;
                     }
-                case m_UpGradeItemState.Max:
+                case UpgradeItemState.Max:
                     {
                         m_levelTextStr = TDLanguageTable.Get("UI_Common_Max");
                         m_btnTextStr = TDLanguageTable.Get("UI_Common_Max");
@@ -313,27 +312,27 @@ namespace SydaTia.Game
         private void CheckMyState()
         {
             // Any lock type not listed in the switch leaves the item in the Lock state.
-            m_UpGradeItemState tstate = m_UpGradeItemState.Lock;
+            UpgradeItemState tstate = UpgradeItemState.Lock;
             m_LockType = m_SoldierInfo.GetSoldierLockType();
             switch (m_LockType)
             {
                 case SoldierLockType.Lock:
                 {
-                    tstate = m_UpGradeItemState.Lock;
+                    tstate = UpgradeItemState.Lock;
                     break;
                 }
                 case SoldierLockType.Unlock:
                 {
-                    tstate = m_UpGradeItemState.Unlock;
+                    tstate = UpgradeItemState.Unlock;
                     break;
                 }
                 case SoldierLockType.Using:
                 {
-                    tstate = m_UpGradeItemState.Using;
+                    tstate = UpgradeItemState.Using;
                     // An equipped unit at max level is shown as Max, which has no upgrade action.
                     if (m_SoldierInfo.IsMaxLevel())
                     {
-                        tstate = m_UpGradeItemState.Max;
+                        tstate = UpgradeItemState.Max;
                     }
                     break;
                 }

@@ -21,7 +21,7 @@ namespace SydaTia.Game
         /// </summary>
         public int GetFirstUnclaimedTaskId(int fromId)
         {
-            for(int i = fromId; i <= 50; i++)
+            for(int i = fromId; i <= Define.MAIN_TASK_MAX_COUNT; i++)
             {
                 if (!IsTaskRewardClaimed(i))
                 {
@@ -33,10 +33,9 @@ namespace SydaTia.Game
 
         private bool IsTaskFinished(int taskId)
         {
-            var data = m_Data;
             bool finished = false;
 
-            foreach (var itemData in data.finishedTaskList)
+            foreach (var itemData in m_Data.finishedTaskList)
             {
                 if(itemData.taskId == taskId)
                 {
@@ -53,10 +52,9 @@ namespace SydaTia.Game
         /// </summary>
         private bool IsTaskRewardClaimed(int taskId)
         {
-            var data = m_Data;
             bool claimed = false;
 
-            foreach (var itemData in data.finishedTaskList)
+            foreach (var itemData in m_Data.finishedTaskList)
             {
                 if (itemData.taskId == taskId && itemData.isRewardClaimed)
                 {

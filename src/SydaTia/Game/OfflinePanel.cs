@@ -118,8 +118,7 @@ namespace SydaTia.Game
         {
             HideSelfWithAnim();
             // The ad doubles the offline payout: 1500 coins becomes 3000.
-            var tValue = m_OfflineMoney * 2;
-            TSingleton<AdEffectHandleMgr>.S.Handle(AdType.Supply, tValue);
+            TSingleton<AdEffectHandleMgr>.S.Handle(AdType.Supply, m_OfflineMoney * 2);
 
         }
 

@@ -51,7 +51,7 @@ namespace SydaTia.Game
         /// <summary>
         /// "Unlocked" means any lock state except Lock, so equipped (Using) soldiers are included.
         /// </summary>
-        public List<OurSoldierDataWrapper> GetUnlockedSoldierDic()
+        public List<OurSoldierDataWrapper> GetUnlockedSoldierList()
         {
             List<OurSoldierDataWrapper> unlockedSoldierList = new List<OurSoldierDataWrapper>();
             for (int i = 0; i < m_OurAllSoldierDataList.Count; i++)
@@ -126,10 +126,9 @@ namespace SydaTia.Game
         /// <param name="soldierType"></param>
         public OurSoldierDataWrapper AddSoldierItem(SoldierType soldierType)
         {
-            OurSoldierDataWrapper newOurSoldierData = null;
-            newOurSoldierData = new OurSoldierDataWrapper(soldierType);
+            OurSoldierDataWrapper newOurSoldierData = new OurSoldierDataWrapper(soldierType);
 
-            if (newOurSoldierData!=null && !m_OurAllSoldierDataList.Contains(newOurSoldierData))
+            if (!m_OurAllSoldierDataList.Contains(newOurSoldierData))
             {
                 m_OurAllSoldierDataList.Add(newOurSoldierData);
             }
@@ -138,11 +137,11 @@ namespace SydaTia.Game
 
         }
 
-        public OurSoldierDataWrapper GetOurSoldierDataWrapper(SoldierType campType)
+        public OurSoldierDataWrapper GetOurSoldierDataWrapper(SoldierType soldierType)
         {
             foreach (var soldierData in m_OurAllSoldierDataList)
             {
-                if (soldierData.GetSoldierType() == campType)
+                if (soldierData.GetSoldierType() == soldierType)
                 {
                     return soldierData;
                 }
@@ -200,8 +199,7 @@ namespace SydaTia.Game
             List<SoldierData.SoldierItemData> all = TSingleton<GameDataMgr>.S.GetSoldierData().GetAllSoldierList();
             foreach (var soldierData in all)
             {
-                SoldierType soldierType = soldierData.GetSoldierType();
-                AddSoldierItem(soldierType);
+                AddSoldierItem(soldierData.GetSoldierType());
             }
         }
 

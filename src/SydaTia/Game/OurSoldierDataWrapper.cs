@@ -21,13 +21,12 @@ namespace SydaTia.Game
         public override void Refresh()
         {
             base.Refresh();
-            SoldierType soldierType = m_SoldierType;
             int curStarLevel = m_SoldierItemData.GetStarLevel();
             int curLevel = m_SoldierItemData.GetLevel();
 
             // Key is type * 100 + star. For example, type 3 at star 2 gives 302, so star must stay
             // below 100.
-            TDSoldierUpgrade data = TDSoldierUpgradeTable.GetData((int)soldierType * 100 + curStarLevel);
+            TDSoldierUpgrade data = TDSoldierUpgradeTable.GetData((int)m_SoldierType * 100 + curStarLevel);
             if (data != null)
             {
                 // Linear HP growth. With startHP 100, growHP 10, startLevel 1 and level 5: 100 + 4
@@ -36,7 +35,7 @@ namespace SydaTia.Game
                 // Cost grows geometrically. With start 50, grow 1.2 and two levels past start: 50
                 // * 1.2^2 = 72.
                 m_SoldierProperty.upgradeCost = data.upgradeStartCost * Mathf.Pow(data.upgradeGrowCost, curLevel - data.startLevel);
-                m_SoldierProperty.atkRange = 0.5f;
+                m_SoldierProperty.atkRange = Define.ATTACK_RANGE;
                 m_SoldierProperty.moveSpeed = 1.0f;
                 m_SoldierProperty.killReward = 0;
 
@@ -51,7 +50,7 @@ namespace SydaTia.Game
                     double giantManHP = GetGaintManHP();
                     m_SoldierProperty.hp = giantManHP;
                     m_SoldierProperty.upgradeCost = 0;
-                    m_SoldierProperty.atkRange = 0.5f;
+                    m_SoldierProperty.atkRange = Define.ATTACK_RANGE;
                     m_SoldierProperty.moveSpeed = 1.0f;
                     m_SoldierProperty.killReward = 0;
                     m_SoldierProperty.rushSpeed = m_SoldierProperty.moveSpeed * 1.5f;
@@ -93,14 +92,14 @@ namespace SydaTia.Game
         {
             TDSoldierList dataAtCurrentIndex = TDSoldierListTable.GetData((int)m_SoldierType);
             // Empty string when the soldier list row is missing.
-            string localIndex = string.Empty;
+            string soldierName = string.Empty;
 
             if (dataAtCurrentIndex != null)
             {
-                localIndex = TDLanguageTable.Get(dataAtCurrentIndex.soldierName);
+                soldierName = TDLanguageTable.Get(dataAtCurrentIndex.soldierName);
             }
 
-            return localIndex;
+            return soldierName;
             
         }
 

@@ -52,13 +52,13 @@ namespace SydaTia.Game
         /// Only the OurNormal and OurReinforcement types change the material. Any other type, or a
         /// null material, keeps the current one.
         /// </summary>
-        public override void ChangeSoldierSkin(SkinSoldierType mst)
+        public override void ChangeSoldierSkin(SkinSoldierType skinType)
         {
-            base.ChangeSoldierSkin(mst);
+            base.ChangeSoldierSkin(skinType);
             if (m_Skin != null)
             {
                 Material mat = null;
-                switch (mst)
+                switch (skinType)
                 {
                     case SkinSoldierType.OurNormal:
                         {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace SydaTia.Game
 {
     /// <summary>
-    /// Reads star and level but changes no stats beyond the base refresh.
+    /// Changes no stats beyond the base refresh.
     /// </summary>
     public class OurSwordManDataWrapper : OurSoldierDataWrapper
     {
@@ -15,9 +15,6 @@ namespace SydaTia.Game
         public override void Refresh()
         {
             base.Refresh();
-
-            int curStarLevel = m_SoldierItemData.GetStarLevel();
-            int curLevel = m_SoldierItemData.GetLevel();
         }
     }
 }

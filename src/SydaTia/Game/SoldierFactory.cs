@@ -15,10 +15,10 @@ namespace SydaTia.Game
         /// m_View is kept in a field for the Create helpers, so one factory must not build two
         /// soldiers at the same time.
         /// </summary>
-        public ISoldierController CreateSoldier(SoldierType type,SoldierCampType campType, SoldierViewBase view, SkinSoldierType mst)
+        public ISoldierController CreateSoldier(SoldierType type,SoldierCampType campType, SoldierViewBase view, SkinSoldierType skinType)
         {
             m_View = view;
-            m_View.ChangeSoldierSkin(mst);
+            m_View.ChangeSoldierSkin(skinType);
             INavAgent na = CreateNavAgent(campType);
             IAnimateController ac = CreateAnimateController();
             ISoldierAI ai = CreateAI(type,campType);
@@ -78,7 +78,7 @@ namespace SydaTia.Game
     {
         //Customer View
         private SoldierViewBase m_View;
-        public ISoldierController CreateSoldier(SoldierType type,SoldierCampType campType, SoldierViewBase view, SkinSoldierType mst)
+        public ISoldierController CreateSoldier(SoldierType type,SoldierCampType campType, SoldierViewBase view, SkinSoldierType skinType)
         {
             m_View = view;
 

@@ -145,7 +145,7 @@ namespace SydaTia.Game
         /// Returns null when spawning is off or the prefab is not loaded yet. Unlike the counted
         /// overload, this one never starts a load.
         /// </summary>
-        public ISoldierController StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType mst = SkinSoldierType.None, bool isSpawnInGatherPos = false)
+        public ISoldierController StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType skinType = SkinSoldierType.None, bool isSpawnInGatherPos = false)
         {
             if (!isCanSpawnSoldier)
             {
@@ -155,14 +155,14 @@ namespace SydaTia.Game
             {
                 TMonoSingleton<AudioMgr>.S.PlaySound("Sound_SummonGiant");
             }
-            return SpawnSoldier1(type, campType, mst, isSpawnInGatherPos);
+            return SpawnSoldier1(type, campType, skinType, isSpawnInGatherPos);
         }
 
         /// <summary>
         /// Each spawn is scheduled 0.1 s later. SpawnSoldier checks the spawn flag again when it
         /// fires, so a stop in between cancels the spawn.
         /// </summary>
-        public void StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType mst, int count,bool isSpawnInGatherPos = false)
+        public void StartSpawnSoldiers(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, int count,bool isSpawnInGatherPos = false)
         {
             if (!isCanSpawnSoldier)
             {
@@ -177,7 +177,7 @@ namespace SydaTia.Game
             {
                 TMonoSingleton<GameplayMgr>.S.Mono.CallWithDelay(() =>
                 {
-                    SpawnSoldier(type, campType, mst,isSpawnInGatherPos);
+                    SpawnSoldier(type, campType, skinType,isSpawnInGatherPos);
                 }, 0.1f);
             }
         }
@@ -336,7 +336,7 @@ namespace SydaTia.Game
         /// Never starts a load; returns null when no loader item exists or its handle is not valid
         /// yet.
         /// </summary>
-        private ISoldierController SpawnSoldier1(SoldierType type, SoldierCampType campType, SkinSoldierType mst, bool isSpawnInGatherPos)
+        private ISoldierController SpawnSoldier1(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, bool isSpawnInGatherPos)
         {
             if (!isCanSpawnSoldier)
             {
@@ -349,7 +349,7 @@ namespace SydaTia.Game
             if (loadItem.m_LoadHandler.IsValid())
             {
                 GameObject soldierprefab = loadItem.m_LoadHandler.Result;
-                return InstantiateSoldier(prefabName, type, campType, soldierprefab, mst, isSpawnInGatherPos);
+                return InstantiateSoldier(prefabName, type, campType, soldierprefab, skinType, isSpawnInGatherPos);
             }
             return null;
         }
@@ -358,7 +358,7 @@ namespace SydaTia.Game
         /// Unlike SpawnSoldier1, this starts a load when no loader item exists and spawns once the
         /// load completes, if spawning is still on.
         /// </summary>
-        private void SpawnSoldier(SoldierType type, SoldierCampType campType, SkinSoldierType mst, bool isSpawnInGatherPos)
+        private void SpawnSoldier(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, bool isSpawnInGatherPos)
         {
             if (!isCanSpawnSoldier)
             {
@@ -370,19 +370,19 @@ namespace SydaTia.Game
             if (loadItem != null && loadItem.m_LoadHandler.IsValid())
             {
                 GameObject soldierprefab = loadItem.m_LoadHandler.Result;
-                InstantiateSoldier(prefabName, type, campType, soldierprefab, mst, isSpawnInGatherPos);
+                InstantiateSoldier(prefabName, type, campType, soldierprefab, skinType, isSpawnInGatherPos);
             }
             else
             {
                 TSingleton<SoldierLoader>.S.LoadSoldier(prefabName, (customerType, obj) =>
                 {
                     if (isCanSpawnSoldier)
-                        InstantiateSoldier(prefabName, type, campType, obj, mst, isSpawnInGatherPos);
+                        InstantiateSoldier(prefabName, type, campType, obj, skinType, isSpawnInGatherPos);
                 });
             }
         }
 
-        private ISoldierController InstantiateSoldier(string prefabName, SoldierType type, SoldierCampType campType, GameObject prefab, SkinSoldierType mst,bool isSpawnInGatherPos)
+        private ISoldierController InstantiateSoldier(string prefabName, SoldierType type, SoldierCampType campType, GameObject prefab, SkinSoldierType skinType,bool isSpawnInGatherPos)
         {
             // Allocate gives null when no pool exists for this name, in which case the prefab is
             // instantiated directly.
@@ -401,11 +401,11 @@ namespace SydaTia.Game
             // Roadblock types go through their own factory; every other type uses the default one.
             if (TSingleton<EnemyCampMgr>.S.IsRoadBlockSoldier(type))
             {
-                soldierController = m_RoadBlockSoldierFactory.CreateSoldier(type, campType, soldierObj.GetComponent<SoldierViewBase>(), mst);
+                soldierController = m_RoadBlockSoldierFactory.CreateSoldier(type, campType, soldierObj.GetComponent<SoldierViewBase>(), skinType);
             }
             else
             {
-                soldierController = m_SoldierFactory.CreateSoldier(type, campType, soldierObj.GetComponent<SoldierViewBase>(), mst);
+                soldierController = m_SoldierFactory.CreateSoldier(type, campType, soldierObj.GetComponent<SoldierViewBase>(), skinType);
             }
             // The soldier joins its camp list before the camp manager is notified.
             if (campType == SoldierCampType.Ours)

@@ -241,12 +241,12 @@ namespace SydaTia.Game
         }
 
 
-        public void ChangeSoldierSkin(SkinSoldierType mst)
+        public void ChangeSoldierSkin(SkinSoldierType skinType)
         {
             if (Skin != null)
             {
                 Material m = null;
-                switch (mst)
+                switch (skinType)
                 {
                     case SkinSoldierType.EnmeyNormal:
                         {

@@ -195,7 +195,7 @@ namespace SydaTia.Game
             transform.rotation = Quaternion.Euler(new Vector3(0,180,0));
         }
         
-        public virtual void ChangeSoldierSkin(SkinSoldierType mst){}
+        public virtual void ChangeSoldierSkin(SkinSoldierType skinType){}
         
     }
 }
