@@ -11,7 +11,7 @@ namespace SydaTia.Game
     {
         ISoldierController CreateSoldier(SoldierType type, SoldierCampType campType, SoldierViewBase view, SkinSoldierType skinType);
         IAnimateController CreateAnimateController();
-        INavAgent CreateNavAgent(SoldierCampType cameType);
+        INavAgent CreateNavAgent(SoldierCampType campType);
         ISoldierAI CreateAI(SoldierType type, SoldierCampType campType);
         IFindTargetStrategy CreateFindTargetStrategy(SoldierType type);
         ISoldierAttackPattern CreateAttackPattern(SoldierType type);

@@ -21,7 +21,6 @@ namespace SydaTia.Game
             m_BarObj = obj;
             m_Sec = sec;
             m_TotalSec = sec;
-            m_Mat = m_BarObj.transform.GetChild(0).GetComponent<SpriteRenderer>().sharedMaterial;
             // Each bar gets its own material, so setting the cutoff on one bar leaves the others
             // unchanged.
             m_Mat = new Material(Shader.Find("Custom/Progressbar"));

@@ -28,7 +28,7 @@ namespace SydaTia.Game
             // The prefab is deactivated before pooling so its clones start hidden until
             // ShowProgressBar activates them.
             handler.Result.SetActive(false);
-            m_ProgressBarObjPool = TMonoSingleton<GameObjectPoolMgr>.S.CreatePool("ProgressBar", m_AssetHandler.Result, 50, 3, TSingleton<UIPoolStrategy>.S);
+            m_ProgressBarObjPool = TMonoSingleton<GameObjectPoolMgr>.S.CreatePool(Define.PROGRESS_BAR, m_AssetHandler.Result, 50, 3, TSingleton<UIPoolStrategy>.S);
 
             // Tell the preloader only after the object pool exists, since ShowProgressBar
             // allocates from it.
@@ -87,7 +87,7 @@ namespace SydaTia.Game
 
         public void StartPreload()
         {
-            Addressables.LoadAssetAsync<GameObject>("ProgressBar").Completed += OnLoadDone;
+            Addressables.LoadAssetAsync<GameObject>(Define.PROGRESS_BAR).Completed += OnLoadDone;
         }
     }
 }

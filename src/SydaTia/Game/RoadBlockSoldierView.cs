@@ -25,7 +25,7 @@ namespace SydaTia.Game
             {
                 // Loaded from Resources on each call. It is applied as a shared material so all
                 // listed renderers use one material.
-                Material mat = Resources.Load("GameObj/RoadBlockMat/RoadBlockMat") as Material;
+                Material mat = Resources.Load(Define.MAT_ROAD_BLOCK_PATH) as Material;
                 if (mat!=null)
                 {
                     for (int i = 0; i < needDynamicBatchObjList.Count; i++)

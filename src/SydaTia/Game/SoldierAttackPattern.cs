@@ -29,22 +29,22 @@ namespace SydaTia.Game
             base.ApplyAttack();
 
             //攻方血量
-            double otherBeforeHP = this.m_SoldierController.GetModel().GetCurrentHP();
+            double attackerBeforeHP = m_SoldierController.GetModel().GetCurrentHP();
             //被攻击方
             IAttackableObj attackableObj = m_SoldierController.GetSoldierAI().GetTargetAttackableObj();
             // The target must also be an ISoldierController, or this cast throws.
-            ISoldierController soldierController = (ISoldierController)attackableObj;
+            ISoldierController targetController = (ISoldierController)attackableObj;
             //被攻方血量
-            double atackedBeforeHp = soldierController.GetModel().GetCurrentHP();
+            double atackedBeforeHp = targetController.GetModel().GetCurrentHP();
             
             //被攻击方扣血
             attackableObj.OnAttacked(
                 m_SoldierController.GetModel().Data.GetSoldierType()
-                ,otherBeforeHP);
+                ,attackerBeforeHP);
 
             // 攻击方扣血
             m_SoldierController.OnAttacked(
-                    soldierController.GetModel().Data.GetSoldierType(),
+                    targetController.GetModel().Data.GetSoldierType(),
                     atackedBeforeHp
                 );
 

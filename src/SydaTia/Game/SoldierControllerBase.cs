@@ -22,7 +22,7 @@ namespace SydaTia.Game
         protected ISoldierAttackPattern m_AttackPattern;
         
         //special for getting coin when killing enemy
-        private StringBuilder attackDamageStringBuild = new StringBuilder();
+        private StringBuilder coinRewardStringBuilder = new StringBuilder();
         private float soldierHeight = 0.8f;
 
         public SoldierControllerBase(SoldierType type,SoldierCampType campType,SoldierViewBase view,INavAgent navAgent
@@ -71,8 +71,7 @@ namespace SydaTia.Game
             if ((m_SoldierType != SoldierType.GiantMan)
                   &&(!EnemyCampMgr.S.IsRoadBlockSoldier(m_SoldierType)))
             {
-                WeaponType wt = dataWrapper.GetWeaponType();
-                m_View.ChangeWeaponByWeaponType(wt);
+                m_View.ChangeWeaponByWeaponType(dataWrapper.GetWeaponType());
             }
             
 
@@ -182,9 +181,9 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Despite its name, this overload only moves the view to the given position.
+        /// Moves the view to the given position.
         /// </summary>
-        public void ModifyHp(Vector3 pos)
+        public void SetPosition(Vector3 pos)
         {
             m_View.transform.position = pos;
         }
@@ -239,10 +238,10 @@ namespace SydaTia.Game
             
             // One builder is reused to avoid a new string per kill; a reward of 1500 shows as "+"
             // plus the minified number.
-            attackDamageStringBuild.Clear();
-            attackDamageStringBuild.Append("+");
-            attackDamageStringBuild.Append(StringHelper.MinifyFormat(m_Model.Data.GetKillReward()));
-            FloatMessage1.S.ShowMsg(attackDamageStringBuild.ToString(), pos, 50f);
+            coinRewardStringBuilder.Clear();
+            coinRewardStringBuilder.Append("+");
+            coinRewardStringBuilder.Append(StringHelper.MinifyFormat(m_Model.Data.GetKillReward()));
+            FloatMessage1.S.ShowMsg(coinRewardStringBuilder.ToString(), pos, 50f);
         }
 
         public SoldierStateCtr GetSoldierStateCtr()

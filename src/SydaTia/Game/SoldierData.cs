@@ -19,10 +19,9 @@ namespace SydaTia.Game
 		{
 			// Fills enum values 1 through 30 by casting, so the SoldierType enum must define those
 			// values; the guard soldier is added separately after them.
-			for (int i = 1; i <= 30; i++)
+			for (int i = 1; i <= Define.SOLDIER_MAX_TYPE; i++)
 			{
-				SoldierType tmpType = (SoldierType)i;
-				soldierList.Add(new SoldierItemData(tmpType));
+				soldierList.Add(new SoldierItemData((SoldierType)i));
 			}
 
             //创建守卫兵
@@ -89,8 +88,7 @@ namespace SydaTia.Game
 		// 获取解锁的大兵数量
 		public int GetUnlockedSoldierCount()
 		{
-			List<SoldierItemData> temp = GetUnlockedSoldierList();
-			return temp.Count;
+			return GetUnlockedSoldierList().Count;
 		}
 
 		// 获取所有大兵
@@ -245,7 +243,7 @@ namespace SydaTia.Game
 
 			public int GetMaxLevel()
 			{
-				return 30;
+				return Define.SOLDIER_MAX_LEVEL;
 			}
 
 			public SoldierLockType GetSoldierLockType()

@@ -22,8 +22,8 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Giant man HP is not read from the stored property. It is taken from the enemy HP
-        /// multiplier, so it follows the current enemy strength.
+        /// Giant man HP is not read from the stored property. It is a multiple of the enemy HP
+        /// (GetGaintManHP), so it follows the current enemy strength.
         /// </summary>
         public double GetHP()
         {

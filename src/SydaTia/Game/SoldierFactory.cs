@@ -35,9 +35,9 @@ namespace SydaTia.Game
             return new AnimController3D(m_View.Animator);
         }
 
-        public INavAgent CreateNavAgent(SoldierCampType cameType)
+        public INavAgent CreateNavAgent(SoldierCampType campType)
         {
-            return new NavAgent3D(m_View.NavMeshAgent, cameType,m_View);
+            return new NavAgent3D(m_View.NavMeshAgent, campType,m_View);
         }
 
         public ISoldierAI CreateAI(SoldierType type,SoldierCampType campType)
@@ -114,7 +114,7 @@ namespace SydaTia.Game
             return null;
         }
 
-        public INavAgent CreateNavAgent(SoldierCampType cameType)
+        public INavAgent CreateNavAgent(SoldierCampType campType)
         {
             return new NavAgent3D_CantMove();
         }

@@ -14,9 +14,9 @@ namespace SydaTia.Game
     /// </summary>
     public class SoldierLoader : TSingleton<SoldierLoader>, IAssetPreloader
     {
-        private List<SoldierLoaderItem> m_CustomerLoaderList = new List<SoldierLoaderItem>();
+        private List<SoldierLoaderItem> m_SoldierLoaderList = new List<SoldierLoaderItem>();
         private List<string> m_PreloadSoldierPrefabList = new List<string>();
-        private int m_PreloadCustomerCount;
+        private int m_PreloadDoneCount;
         public void Init()
         {
         }
@@ -35,7 +35,7 @@ namespace SydaTia.Game
             {
                 loaderItem = new SoldierLoaderItem(prefabName, callback);
                 loaderItem.StartLoad();
-                m_CustomerLoaderList.Add(loaderItem);
+                m_SoldierLoaderList.Add(loaderItem);
             }
             else
             {
@@ -49,7 +49,7 @@ namespace SydaTia.Game
         /// </summary>
         public SoldierLoaderItem GetLoaderItem(string prefabName)
         {
-            foreach (var item in m_CustomerLoaderList)
+            foreach (var item in m_SoldierLoaderList)
             {
                 if (item.m_PrefabName == prefabName)
                 {
@@ -65,11 +65,11 @@ namespace SydaTia.Game
         {
             Log.i("Soldier loader start preload");
             //预加载prefab
-            m_PreloadSoldierPrefabList.Add("OurOneHandSoldier");
-            m_PreloadSoldierPrefabList.Add("OurTwoHandSoldier");
-            m_PreloadSoldierPrefabList.Add("EnemyOneHandSoldier");
-            m_PreloadSoldierPrefabList.Add("EnemyTwoHandSoldier");
-            m_PreloadSoldierPrefabList.Add("GiantMan");
+            m_PreloadSoldierPrefabList.Add(Define.OUR_ONE_HAND_SOLDIER);
+            m_PreloadSoldierPrefabList.Add(Define.OUR_TWO_HAND_SOLDIER);
+            m_PreloadSoldierPrefabList.Add(Define.ENEMY_ONE_HAND_SOLDIER);
+            m_PreloadSoldierPrefabList.Add(Define.ENEMY_TWO_HAND_SOLDIER);
+            m_PreloadSoldierPrefabList.Add(Define.GIANTMAN_PREFAB);
             //boss
             m_PreloadSoldierPrefabList.Add(nameof(SoldierType.EnemyBoss1));
             m_PreloadSoldierPrefabList.Add(nameof(SoldierType.EnemyBoss2));
@@ -97,9 +97,9 @@ namespace SydaTia.Game
         {
             // This counts completions, not successes. With the fourteen names above, preloading
             // ends on the fourteenth callback.
-            m_PreloadCustomerCount++;
+            m_PreloadDoneCount++;
 
-            if (m_PreloadCustomerCount >= m_PreloadSoldierPrefabList.Count)
+            if (m_PreloadDoneCount >= m_PreloadSoldierPrefabList.Count)
             {
                 //所有的都加载完成
                 Log.i("Soldier preload done");
@@ -109,7 +109,7 @@ namespace SydaTia.Game
             }
         }
 
-        private void InitCustomerPool(string prefabName, GameObject prefab)
+        private void InitSoldierPool(string prefabName, GameObject prefab)
         {
             // The pool is keyed by prefab name, the same key SoldierMgr passes to Allocate.
             TMonoSingleton<GameObjectPoolMgr>.S.AddPool(prefabName, prefab, 100, 10);
@@ -145,7 +145,7 @@ namespace SydaTia.Game
                 m_LoadHandler = obj;
                 // The pool is created before the callback runs, so a callback that spawns can
                 // already allocate from it.
-                TSingleton<SoldierLoader>.S.InitCustomerPool(m_PrefabName, obj.Result);
+                TSingleton<SoldierLoader>.S.InitSoldierPool(m_PrefabName, obj.Result);
 
                 if (m_Callback != null)
                 {

@@ -155,7 +155,7 @@ namespace SydaTia.Game
             {
                 TMonoSingleton<AudioMgr>.S.PlaySound("Sound_SummonGiant");
             }
-            return SpawnSoldier1(type, campType, skinType, isSpawnInGatherPos);
+            return SpawnLoadedSoldier(type, campType, skinType, isSpawnInGatherPos);
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace SydaTia.Game
                         TSingleton<EnemyCampMgr>.S.OnAttacked(sol.GetModel().GetCurrentHP());
                         // Stops once the camp falls, so the remaining soldiers stay alive for the
                         // cheer.
-                        if (TSingleton<EnemyCampMgr>.S.IsCampOccupied == true)
+                        if (TSingleton<EnemyCampMgr>.S.IsCampOccupied)
                         {
                             break;
                         }
@@ -307,11 +307,11 @@ namespace SydaTia.Game
             {
                 if (type == SoldierType.GiantMan)
                 {
-                    return "GiantMan";
+                    return Define.GIANTMAN_PREFAB;
                 }
                 else
                 {
-                    prefabName = UnityEngine.Random.Range(1, 3) == 1 ? "OurOneHandSoldier" : "OurTwoHandSoldier";
+                    prefabName = UnityEngine.Random.Range(1, 3) == 1 ? Define.OUR_ONE_HAND_SOLDIER : Define.OUR_TWO_HAND_SOLDIER;
                 }
             }
             else
@@ -326,7 +326,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    prefabName = UnityEngine.Random.Range(1, 3) == 1 ? "EnemyOneHandSoldier" : "EnemyTwoHandSoldier";
+                    prefabName = UnityEngine.Random.Range(1, 3) == 1 ? Define.ENEMY_ONE_HAND_SOLDIER : Define.ENEMY_TWO_HAND_SOLDIER;
                 }
             }
             return prefabName;
@@ -336,7 +336,7 @@ namespace SydaTia.Game
         /// Never starts a load; returns null when no loader item exists or its handle is not valid
         /// yet.
         /// </summary>
-        private ISoldierController SpawnSoldier1(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, bool isSpawnInGatherPos)
+        private ISoldierController SpawnLoadedSoldier(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, bool isSpawnInGatherPos)
         {
             if (!isCanSpawnSoldier)
             {
@@ -355,7 +355,7 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Unlike SpawnSoldier1, this starts a load when no loader item exists and spawns once the
+        /// Unlike SpawnLoadedSoldier, this starts a load when no loader item exists and spawns once the
         /// load completes, if spawning is still on.
         /// </summary>
         private void SpawnSoldier(SoldierType type, SoldierCampType campType, SkinSoldierType skinType, bool isSpawnInGatherPos)
@@ -374,7 +374,7 @@ namespace SydaTia.Game
             }
             else
             {
-                TSingleton<SoldierLoader>.S.LoadSoldier(prefabName, (customerType, obj) =>
+                TSingleton<SoldierLoader>.S.LoadSoldier(prefabName, (loadedPrefabName, obj) =>
                 {
                     if (isCanSpawnSoldier)
                         InstantiateSoldier(prefabName, type, campType, obj, skinType, isSpawnInGatherPos);

@@ -57,16 +57,16 @@ namespace SydaTia.Game
 
         //for skin adapter
         private SoldierViewBase soldierView;
-        private SoldierCampType cameraType = SoldierCampType.Enemies;
+        private SoldierCampType campType = SoldierCampType.Enemies;
 
         public NavAgent3D(
             UnityEngine.AI.NavMeshAgent agent
-            , SoldierCampType cameraType
+            , SoldierCampType campType
             , SoldierViewBase soldierView
               )
         {
             m_NavMeshAgent = agent;
-            this.cameraType = cameraType;
+            this.campType = campType;
             this.soldierView = soldierView;
         }
 
@@ -97,7 +97,7 @@ namespace SydaTia.Game
             if (!m_NavMeshAgent.isOnNavMesh)
             { 
                 //teleport it back to the navmesh
-                if (cameraType == SoldierCampType.Enemies)
+                if (campType == SoldierCampType.Enemies)
                 {
                     //a hack to teleport it back to the navmesh
                     m_NavMeshAgent.Warp(

@@ -30,7 +30,7 @@ namespace SydaTia.Game
 
         public void SetStateById(SoldierStateId id)
         {
-            this.m_StateMachine.SetCurrentStateByID(id);
+            m_StateMachine.SetCurrentStateByID(id);
             
         }
 

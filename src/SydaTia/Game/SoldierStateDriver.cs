@@ -27,12 +27,12 @@ namespace SydaTia.Game
     #region StateMachine
     public class SoldierStateMachine : FSMStateMachine<ISoldierStateHandler>
     {
-        private ISoldierStateHandler m_CustomerStateHandler;
+        private ISoldierStateHandler m_SoldierStateHandler;
         public SoldierStateMachine(ISoldierStateHandler entity) : base(entity)
         {
             // Built with alwaysCreate false.
             stateFactory = new SoldierStateFactory(false);
-            m_CustomerStateHandler = entity;
+            m_SoldierStateHandler = entity;
         }
 
         protected override void OnCurrentStateChange()
