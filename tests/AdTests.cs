@@ -55,7 +55,7 @@ namespace SydaTia.Game.Tests
 
             Click("m_DoubleIncomeAdBtn", seconds: 0.1f);
             Assert.Equal("29:54", TextOf("m_AdLeftTimeText"));
-            Assert.Equal(1794f / 10800f, Find("m_FillSlider").GetComponent<Slider>().value, 4);
+            Assert.Equal(1794f / Define.AD_MAX_TIME, Find("m_FillSlider").GetComponent<Slider>().value, 4);
             Assert.Equal(0, EngineHost.ExceptionCount);
         }
 

@@ -48,16 +48,16 @@ namespace AnimationInstancing
         /// </summary>
         public static Quaternion QuaternionFromMatrix(Matrix4x4 mat)
         {	
-            Vector3 a,b;
-            a.x = mat.m02;
-            a.y = mat.m12;
-            a.z = mat.m22;
+            Vector3 forward,upwards;
+            forward.x = mat.m02;
+            forward.y = mat.m12;
+            forward.z = mat.m22;
 
-            b.x = mat.m01;
-            b.y = mat.m11;
-            b.z = mat.m21;
+            upwards.x = mat.m01;
+            upwards.y = mat.m11;
+            upwards.z = mat.m21;
 
-            return Quaternion.LookRotation(a, b);
+            return Quaternion.LookRotation(forward, upwards);
         }
     }
 }

@@ -170,7 +170,7 @@ namespace SydaTia.Game
         void OnHideUIBtnClick()
         {
             m_UIIsShow = !m_UIIsShow;
-            TSingleton<UIMgrExtend>.S.HideMainPanel(m_UIIsShow);
+            TSingleton<UIMgrExtend>.S.SetMainPanelShow(m_UIIsShow);
         }
 
         void OnCheckPointerBtnClick()

@@ -137,7 +137,7 @@ namespace SydaTia.Game
             // it.
             if(m_ShadowMaterial == null) 
             {
-                m_ShadowMaterial = Resources.Load("GameObj/PlayerShadowMat/PlayerShadowMat") as Material;
+                m_ShadowMaterial = Resources.Load(Define.PLAYER_SHADOW_MATERIAL) as Material;
             }
             m_Shadow.sharedMaterial = m_ShadowMaterial;
 
@@ -215,14 +215,13 @@ namespace SydaTia.Game
             int index = (int)m_WeaponType;
             if (weaponsList != null && (index >= 0 && index < weaponsList.Count))
             {
-                if(weaponsList[index] == null) {return;};
+                if(weaponsList[index] == null) {return;}
                 currentTakeWeapon = weaponsList[index];
                 currentTakeWeapon.SetActive(true);
                 // Loaded once and cached, so the first weapon type decides the material for every
                 // later weapon on this soldier.
                 if(m_WeaponMaterial == null){
-                    string matName = GetWeaponMatNameByType(m_WeaponType);
-                    m_WeaponMaterial = Resources.Load(matName) as Material;
+                    m_WeaponMaterial = Resources.Load(GetWeaponMatNameByType(m_WeaponType)) as Material;
                 }
                // sharedMaterial changes the material asset for every renderer that uses it, not a
                // per-instance copy.
@@ -231,7 +230,7 @@ namespace SydaTia.Game
         }
 
         string GetWeaponMatNameByType(WeaponType wt){
-            return "GameObj/WeaponMat/SimpleItems";
+            return Define.WEAPON_MAT1;
         }
 
         public void SetSoldierLookAtSouth()

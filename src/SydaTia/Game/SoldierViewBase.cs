@@ -108,7 +108,7 @@ namespace SydaTia.Game
             //刷新材质
             if (m_ShadowMaterial == null)
             {
-                m_ShadowMaterial = Resources.Load("GameObj/PlayerShadowMat/PlayerShadowMat") as Material;
+                m_ShadowMaterial = Resources.Load(Define.PLAYER_SHADOW_MATERIAL) as Material;
             }
             m_Shadow.sharedMaterial = m_ShadowMaterial;
         }
@@ -123,10 +123,10 @@ namespace SydaTia.Game
         public void ShowAttachment()
         {
             ChangeWeapon();
-            AniInstancingAttachment test = GetComponent<AniInstancingAttachment>();
-            if (test != null)
+            AniInstancingAttachment attachment = GetComponent<AniInstancingAttachment>();
+            if (attachment != null)
             {
-                test.Attach(m_Weapon.gameObject);
+                attachment.Attach(m_Weapon.gameObject);
             }
         }
 
@@ -176,8 +176,7 @@ namespace SydaTia.Game
                 // first material.
                 if (m_WeaponMaterial == null)
                 {
-                    string wepMatName = GetWeaponMatNameByType(m_WeaponType);
-                    m_WeaponMaterial = Resources.Load(wepMatName) as Material;
+                    m_WeaponMaterial = Resources.Load(GetWeaponMatNameByType(m_WeaponType)) as Material;
                 }
                 currentTakeWeapon.GetComponent<MeshRenderer>().sharedMaterial = m_WeaponMaterial;
             }
@@ -187,7 +186,7 @@ namespace SydaTia.Game
         //WeaponType distinguish weapon
         private string GetWeaponMatNameByType(WeaponType wt)
         {
-            return "GameObj/WeaponMat/SimpleItems";
+            return Define.WEAPON_MAT1;
         }
         
         public void SetSoldierLookAtSouth()

@@ -35,7 +35,7 @@ namespace SydaTia.Game
         {
             StopTiming();
             TMonoSingleton<AudioMgr>.S.Pause(bgmID);
-            TMonoSingleton<AudioMgr>.S.PlaySound("Sound_OccupySuccess", false, (id) =>
+            TMonoSingleton<AudioMgr>.S.PlaySound(Define.OCCUPY_SUCCESS_SOUND, false, (id) =>
             {
                 TMonoSingleton<AudioMgr>.S.Resume(bgmID);
             });
@@ -53,8 +53,8 @@ namespace SydaTia.Game
 
         public void StopTiming()
         {
-            this.isStartTiming = false;
-            this.timer = 0;
+            isStartTiming = false;
+            timer = 0;
         }
     }
 }

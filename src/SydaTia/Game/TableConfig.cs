@@ -658,7 +658,7 @@ namespace SydaTia.Game
 		/// </summary>
 		private static int GetId(int level,int period)
 		{
-			return  level * 100  + period; ;
+			return  level * 100  + period;
 		}
 
 		#endregion

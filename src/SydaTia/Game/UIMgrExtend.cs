@@ -71,7 +71,7 @@ namespace SydaTia.Game
         /// <summary>
         /// Stops drawing the main panel (its canvas) or draws it again; it keeps running.
         /// </summary>
-        public void HideMainPanel(bool isShow)
+        public void SetMainPanelShow(bool isShow)
         {
             AbstractPanel panel = TMonoSingleton<UIMgr>.S.FindPanel(UIID.MainGamePanel);
             if (panel != null)

@@ -29,7 +29,7 @@ namespace SydaTia.Game
 		[SerializeField]
 		private ParticleSystem m_ShinnyBackGroundParticle;
 
-		private TDSoldierList m_soldierList;
+		private TDSoldierList m_SoldierData;
 
 		private string m_SoldierName;
 		private string m_SoldierPicRes;
@@ -46,7 +46,7 @@ namespace SydaTia.Game
 			base.OnPanelOpen(args);
 			// Without an argument, the soldier from the previous opening is kept.
 			if (args.Length > 0)
-				m_soldierList = (TDSoldierList)args[0];
+				m_SoldierData = (TDSoldierList)args[0];
 
 			TMonoSingleton<AudioMgr>.S.PlaySound(SoundType.Sound_UnlockNewSoldier.ToString());
 			UpdateMyUI(0);
@@ -100,11 +100,11 @@ namespace SydaTia.Game
 		void LoadTDData()
 		{
 			// With no soldier, the cached name, picture and power stay as they were.
-			if (m_soldierList != null)
+			if (m_SoldierData != null)
 			{
-				m_SoldierName = TDLanguageTable.Get(m_soldierList.soldierName);
-				m_SoldierPicRes = m_soldierList.soldierPicRes;
-				m_SoldierSoldierPowerStr = StringHelper.MinifyFormat(TDSoldierUpgradeTable.GetStartPower((SoldierType)m_soldierList.soldierID));
+				m_SoldierName = TDLanguageTable.Get(m_SoldierData.soldierName);
+				m_SoldierPicRes = m_SoldierData.soldierPicRes;
+				m_SoldierSoldierPowerStr = StringHelper.MinifyFormat(TDSoldierUpgradeTable.GetStartPower((SoldierType)m_SoldierData.soldierID));
 			}
 		}
 

@@ -15,7 +15,7 @@ namespace SydaTia.Game
         /// <summary>
         /// The prefab is loaded once in InitCtrl and reused for every card.
         /// </summary>
-        private GameObject m_Itemprefabs;
+        private GameObject m_ItemPrefab;
 
         private List<MainPanelUpgradeItem> m_UpgradeList;
 
@@ -23,7 +23,7 @@ namespace SydaTia.Game
         public void InitCtrl()
         {
             m_loader = ResLoader.Allocate("MainUpgradeItem");
-            m_Itemprefabs = m_loader.LoadSync("MainPanelUpgradeItem") as GameObject;
+            m_ItemPrefab = m_loader.LoadSync("MainPanelUpgradeItem") as GameObject;
             RefreshItemCount();
             TSingleton<EventSystem>.S.Register<EventID>(EventID.OnSoldierUnlock,OnSoldierUnlockRefresh);
             // Scrolls towards the right end after building or adding cards.
@@ -39,28 +39,28 @@ namespace SydaTia.Game
 
            // One card more than the unlocked units shows the next locked one, clamped to 4..30
            // cards.
-           var tcount = TSingleton<OurSoldierDataMgr>.S.GetRealUnlockSoldierCount()+ 1;
+           var cardCount = TSingleton<OurSoldierDataMgr>.S.GetRealUnlockSoldierCount()+ 1;
 
-            if (tcount > 30)
+            if (cardCount > Define.SOLDIER_MAX_TYPE)
             {
-                tcount = 30;
+                cardCount = Define.SOLDIER_MAX_TYPE;
             }
-            else if (tcount <= 4)
+            else if (cardCount <= 4)
             {
-                tcount = 4;
+                cardCount = 4;
             }
 
             // Only missing cards are created, so existing ones keep their state and the list never
-            // shrinks; the soldier list needs at least tcount entries.
-            for (var i = 0; i < tcount; i++)
+            // shrinks; the soldier list needs at least cardCount entries.
+            for (var i = 0; i < cardCount; i++)
             {
                 if (i >= m_UpgradeList.Count)
                 {
-                    var item = Instantiate(m_Itemprefabs);
+                    var item = Instantiate(m_ItemPrefab);
                     item.transform.SetParent(m_Content);
-                    var solder = item.GetComponent<MainPanelUpgradeItem>();
-                    m_UpgradeList.Add(solder);
-                    solder.InitMyItem(i, TSingleton<OurSoldierDataMgr>.S.GetAllSoldierList()[i]);
+                    var upgradeItem = item.GetComponent<MainPanelUpgradeItem>();
+                    m_UpgradeList.Add(upgradeItem);
+                    upgradeItem.InitMyItem(i, TSingleton<OurSoldierDataMgr>.S.GetAllSoldierList()[i]);
                 }
             }
         }
